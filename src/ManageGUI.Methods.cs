@@ -1,0 +1,181 @@
+public partial class ManageGUI : UnityEngine.MonoBehaviour {
+    private void Awake() {
+        float num = 0f;
+        this.LadderOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/ladder0");
+        this.LadderOn = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/ladder1");
+        this.BucketOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/bucket0");
+        this.BucketOn = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/bucket1");
+        this.DockerOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/docker0");
+        this.DockerOn = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/docker1");
+        this.RocketOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/rocket0");
+        this.RocketOn = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/rocket1");
+        
+        float num2 = Config.WidthRatio;
+        float num3 = Config.HeightRatio;
+        this.size_Pad = 203 * num2;
+        this.size_OneBTX = 80 * num2;
+        this.size_CameraX = 60 * num2;
+        this.size_FireX = 150 * num2;
+        this.size_FireY = 70 * num3;
+        this.pad_8 = 8 * num2;
+        this.padY_8 = 8 * num3;
+        this.pad_16 = 16 * num3;
+        this.pad_20 = 20 * num3;
+        this.pad_32 = 32 * num2;
+        this.pad_40 = 40 * num2;
+        if (Config.Tablette) {
+            num2 = (1.6f * Config.screenDPI) / 164;
+            num3 = (1.6f * Config.screenDPI) / 164;
+            this.size_Pad = UnityEngine.Mathf.Min(this.size_Pad, 140 * num2);
+            this.size_OneBTX = UnityEngine.Mathf.Min(this.size_OneBTX, 71 * num2);
+            this.size_CameraX = UnityEngine.Mathf.Min(this.size_CameraX, 50 * num2);
+            this.size_FireX = UnityEngine.Mathf.Min(this.size_FireX, 130 * num2);
+            this.size_FireY = UnityEngine.Mathf.Min(this.size_FireY, 61 * num3);
+            this.pad_8 = UnityEngine.Mathf.Min(this.pad_8, 8 * num2);
+            this.pad_16 = UnityEngine.Mathf.Min(this.pad_16, 16 * num3);
+            this.pad_20 = UnityEngine.Mathf.Min(this.pad_20, 20 * num3);
+            this.pad_32 = UnityEngine.Mathf.Min(this.pad_32, 32 * num2);
+            this.pad_40 = UnityEngine.Mathf.Min(this.pad_40, 40 * num2);
+        }
+        if (Config.MiniTablette) {
+            num2 = (1.6f * Config.screenDPI) / 306;
+            num3 = (1.6f * Config.screenDPI) / 306;
+            this.size_Pad = UnityEngine.Mathf.Min(this.size_Pad, 190 * num2);
+            this.size_OneBTX = UnityEngine.Mathf.Min(this.size_OneBTX, 80 * num2);
+            this.size_CameraX = UnityEngine.Mathf.Min(this.size_CameraX, 60 * num2);
+            this.size_FireX = UnityEngine.Mathf.Min(this.size_FireX, 150 * num2);
+            this.size_FireY = UnityEngine.Mathf.Min(this.size_FireY, 70 * num3);
+            this.pad_8 = UnityEngine.Mathf.Min(this.pad_8, 8 * num2);
+            this.padY_8 = UnityEngine.Mathf.Min(this.padY_8, 8 * num3);
+            this.pad_16 = UnityEngine.Mathf.Min(this.pad_16, 16 * num3);
+            this.pad_20 = UnityEngine.Mathf.Min(this.pad_20, 20 * num3);
+            this.pad_32 = UnityEngine.Mathf.Min(this.pad_32, 32 * num2);
+            this.pad_40 = UnityEngine.Mathf.Min(this.pad_40, 40 * num2);
+        }
+
+        if (Config.Mini) {
+            num2 = 1 * num2;
+            num3 = 1 * num3;
+            this.size_Pad = 210 * num2;
+            this.size_OneBTX = 80 * num2;
+            this.size_CameraX = 60 * num2;
+            this.size_FireX = 165 * num2;
+            this.size_FireY = 77 * num3;
+            this.pad_8 = 8 * num2;
+            this.pad_16 = 15 * num3;
+            this.pad_20 = 18 * num3;
+            this.pad_32 = 20 * num2;
+            this.pad_40 = 38 * num2;
+        }
+
+        this.AllControls = UnityEngine.GameObject.Find("AllControls");
+        
+        this.guiLeftPad = (UnityEngine.GUITexture)UnityEngine.GameObject.Find("LeftPad").GetComponent(typeof(UnityEngine.GUITexture));
+        this.padLeftPad = (GuiPadXY)UnityEngine.GameObject.Find("LeftPad").GetComponent(typeof(GuiPadXY));
+        this.guiRightPad = (UnityEngine.GUITexture)UnityEngine.GameObject.Find("RightPad").GetComponent(typeof(UnityEngine.GUITexture));
+        this.padRightPad = (GuiPadXY)UnityEngine.GameObject.Find("RightPad").GetComponent(typeof(GuiPadXY));
+        this.buttonBreak = (GuiButton)UnityEngine.GameObject.Find("SecondButton").GetComponent(typeof(GuiButton));
+        this.guiBreak = (UnityEngine.GUITexture)UnityEngine.GameObject.Find("SecondButton").GetComponent(typeof(UnityEngine.GUITexture));
+        this.guiCenterPad = (UnityEngine.GUITexture)UnityEngine.GameObject.Find("CenterPad").GetComponent(typeof(UnityEngine.GUITexture));
+        this.padCenterPad = (GuiPad)UnityEngine.GameObject.Find("CenterPad").GetComponent(typeof(GuiPad));
+        this.buttonMap = (GuiButtonRect)UnityEngine.GameObject.Find("MapButton").GetComponent(typeof(GuiButtonRect));
+        this.myMap = (MapGui)UnityEngine.GameObject.Find("MapButton").GetComponent(typeof(MapGui));
+        this.pauseMenu = (PauseGui)UnityEngine.GameObject.Find("PauseBox").GetComponent(typeof(PauseGui));
+        UnityEngine.Color color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, (100 / 255f));
+        this.guiRightPad.color = color;
+        this.guiBreak.color = color;
+        this.size_AccY = this.size_Pad * 1.27f;
+        this.size_AccX = this.size_AccY * 0.62f;
+        float num4 = this.pad_32;
+        if (Config.leftHand) {
+            num4 = (UnityEngine.Screen.width - this.pad_32) - this.size_AccX;
+        }
+        this.guiLeftPad.pixelInset = new UnityEngine.Rect(num4, this.pad_16 + num, this.size_AccX, this.size_AccY);
+        this.padLeftPad.StartMe(this.size_Pad);
+        num4 = UnityEngine.Screen.width - this.size_Pad - this.pad_32;
+        if (Config.leftHand) {
+            num4 = this.pad_32;
+        }
+        this.guiRightPad.pixelInset = new UnityEngine.Rect(num4, this.pad_32 + num, this.size_Pad, this.size_Pad);
+        this.padRightPad.StartMe(this.size_Pad);
+        num4 = (this.pad_32 + this.size_AccX) + this.pad_32;
+        if (Config.leftHand) {
+            num4 = UnityEngine.Screen.width - this.size_AccX - this.pad_32 - this.pad_32 - (this.size_OneBTX * 1.2f);
+        }
+        this.guiBreak.pixelInset = new UnityEngine.Rect(num4, this.pad_32 + num, this.size_OneBTX * 1.2f, this.size_OneBTX * 1.2f);
+        this.buttonBreak.StartMe();
+        float num5 = this.size_Pad * 0.72f;
+        this.buttonMap.myRect = new UnityEngine.Rect(UnityEngine.Screen.width - num5, UnityEngine.Screen.height - num5, num5, num5);
+        this.buttonMap.StartMe();
+        this.myMap.StartMe();
+        this.guiCenterPad.pixelInset = new UnityEngine.Rect((this.size_Pad + this.pad_32) * 1.2f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width - ((this.size_Pad + this.pad_32) * 1.2f) * 2f, (float)UnityEngine.Screen.height / 2f);
+        this.padCenterPad.StartMe();
+        this.rectPause = new UnityEngine.Rect(0f, 0f, this.size_CameraX, this.size_CameraX);
+        this.rectCam = new UnityEngine.Rect(this.size_CameraX * 1.2f, 0, this.size_CameraX, this.size_CameraX);
+        this.posXTool = UnityEngine.Screen.width / 2f;
+        this.size_ToolX = this.size_OneBTX * 1.2f;
+        this.posYTool = 5f * Config.HeightRatio;
+    }
+
+    public void RefreshSecondBTTexture(bool onoff) {
+        if (onoff) { 
+            if (Config.currentMISSION.Type == 34) {
+                this.guiBreak.texture = this.LadderOn;
+            }
+            else if (Config.currentMISSION.Type == 35) {
+                this.guiBreak.texture = this.BucketOn;
+            }
+            else if (Config.currentMISSION.Type == 37) {
+                this.guiBreak.texture = this.DockerOn;
+            }
+            else if (Config.currentMISSION.Type == 39) {
+                this.guiBreak.texture = this.DockerOn;
+            }
+            else if (Config.currentMISSION.Type == 30) {
+                this.guiBreak.texture = this.RocketOn;
+            }
+            else if (Config.currentMISSION.Type == 40) {
+                this.guiBreak.texture = this.RocketOn;
+            }
+            else if (Config.currentMISSION.Type == 41) {
+                this.guiBreak.texture = this.DockerOn;
+            }
+        }
+        else if (Config.currentMISSION.Type == 34) {
+            this.guiBreak.texture = this.LadderOff;
+        }
+        else if (Config.currentMISSION.Type == 35) {
+            this.guiBreak.texture = this.BucketOff;
+        }
+        else if (Config.currentMISSION.Type == 37) {
+            this.guiBreak.texture = this.DockerOff;
+        }
+        else if (Config.currentMISSION.Type == 39) {
+            this.guiBreak.texture = this.DockerOff;
+        }
+        else if (Config.currentMISSION.Type == 30) {
+            this.guiBreak.texture = this.RocketOff;
+        }
+        else if (Config.currentMISSION.Type == 40) {
+            this.guiBreak.texture = this.RocketOff;
+        }
+        else if (Config.currentMISSION.Type == 41) {
+            this.guiBreak.texture = this.DockerOff;
+        }
+    }
+
+    public void RefreshBreakTexture(bool onoff) {
+    }
+
+    private void OnGUI() {
+        UnityEngine.GUI.skin = Config.guiskin;
+        if (!this.initGui) {
+            this.initGui = true;
+        }
+        if (((Config.Step != 1 && Config.Step != 5) && Config.Step != 0) && Config.Step != 3) { return; }
+
+        if (UnityEngine.GUI.Button(this.rectPause, string.Empty, (UnityEngine.GUIStyle)"PauseBT")) {
+            this.pauseMenu.askForPause();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class RescueHeliStar : MonoBehaviour {
+
+	RescueHeli myMission;
+	void Start () {
+		myMission = (RescueHeli)	transform.parent.GetComponent(typeof(RescueHeli));
+	}
+		
+	
+	
+	void OnTriggerEnter(Collider check) {
+		if (check.gameObject.layer ==8)
+		{
+				gameObject.SetActive( false);
+				myMission.getStar();
+		}
+	}	
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class WolfCheck : MonoBehaviour
+{
+	public WolfCheck nextId;
+
+	public float minDistanceOK = 10f;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class WreckEnd : MonoBehaviour {
+	private WreckMain myMission;
+	
+	// Use this for initialization
+	void Start () {
+		this.myMission = (WreckMain)transform.parent.GetComponent(typeof(WreckMain));
+	}
+	void OnTriggerEnter(Collider check)
+	{
+
+		// aimant layer is 11
+		if (check.gameObject.layer == 11 && check.gameObject.CompareTag("Aimant"))
+		{
+			CanMagnet tmpCan = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
+			if(tmpCan != null && !tmpCan.isInTrash)
+			{
+				tmpCan.isInTrash = true;
+				this.myMission.OneMoreTrash();
+			}
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class WreckStar : MonoBehaviour {
+	WreckMain myWaterLand;
+	
+	// Use this for initialization
+	void Start () {
+		this.myWaterLand = (WreckMain)transform.parent.GetComponent(typeof(WreckMain));
+	}
+	void OnTriggerEnter(Collider check)
+	{
+		if (check.gameObject.layer == 8) {
+			this.gameObject.SetActive(false);
+			this.myWaterLand.getStar();
+		}
+	}
+}
