@@ -1,0 +1,84 @@
+// Stand-in for the Unity engine: UnityEngine.UI widgets and EventSystems.EventSystem (state only).
+using UnityEngine;
+
+namespace UnityEngine.UI
+{
+	public class Graphic : MonoBehaviour
+	{
+		public Color color = Color.white;
+
+		// Unity UI objects carry a RectTransform; one replaces a plain Transform on first use.
+		public RectTransform rectTransform
+		{
+			get { return transform as RectTransform ?? gameObject.AddComponent<RectTransform>(); }
+		}
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+	}
+
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+		public float fillAmount = 1f;
+	}
+
+	public class Selectable : MonoBehaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable { }
+
+	public class Toggle : Selectable
+	{
+		public bool isOn;
+	}
+
+	public class Slider : Selectable
+	{
+		public float minValue = 0f;
+		public float maxValue = 1f;
+		float valueField;
+		public float value
+		{
+			get { return valueField; }
+			set { valueField = Mathf.Clamp(value, minValue, maxValue); }
+		}
+	}
+
+	public class Outline : MonoBehaviour { }
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem : MonoBehaviour
+	{
+		static EventSystem currentValue;
+
+		// Set when an EventSystem becomes enabled; otherwise the first active one in the scene.
+		public static EventSystem current
+		{
+			get
+			{
+				if (currentValue != null && currentValue.isActiveAndEnabled) return currentValue;
+				currentValue = null;
+				foreach (GameObject go in Engine.SceneObjects)
+				{
+					if (!go.activeInHierarchy) continue;
+					EventSystem es = go.GetComponent<EventSystem>();
+					if (es != null && es.enabled) return currentValue = es;
+				}
+				return null;
+			}
+			set { currentValue = value; }
+		}
+
+		public GameObject currentSelectedGameObject { get; set; }   // set by the host
+		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+
+		void OnEnable() { currentValue = this; }
+	}
+}
