@@ -271,8 +271,8 @@ public class ManageMission : MonoBehaviour{
 		IAS_Manager.RefreshBanners(0,1,false,null);
 		fixico.fix();
 		
-		LigtoFastTraffic.desibleSpawn = false;
-		LigtoFastTraffic.inMission = false;
+		JalreviaFastTraffic.desibleSpawn = false;
+		JalreviaFastTraffic.inMission = false;
 		
 		myWinGui.showWin(false);
 		
@@ -327,8 +327,8 @@ public class ManageMission : MonoBehaviour{
 		IAS_Manager.RefreshBanners(0,1,false,null);
 		fixico.fix();
 		
-		LigtoFastTraffic.desibleSpawn = false;
-		LigtoFastTraffic.inMission = false;
+		JalreviaFastTraffic.desibleSpawn = false;
+		JalreviaFastTraffic.inMission = false;
 		
 		GameObject.Find ("Player").GetComponent<HelicopterController> ().setCan();
 		myLostGui.showLost(false);

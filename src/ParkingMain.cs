@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ParkingMain : MonoBehaviour {
 	private Write myWrite;
-	private CarPhysics myPlayer;
+	private HelicopterController myPlayer;
 
 	void Awake() {
 		myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class RadarFlash : MonoBehaviour {
 	
-	private CarPhysics myCar;
+	private HelicopterController myCar;
 	private Transform thisTransform;
 	private Transform myPlayer;
 	
@@ -18,7 +18,7 @@ public class RadarFlash : MonoBehaviour {
 	public bool enableFlash;
 	
 	void Start () {
-		myCar = GameObject.Find("Player").GetComponent<CarPhysics>();
+		myCar = GameObject.Find("Player").GetComponent<HelicopterController>();
 		myPlayer=myCar.transform;
 		thisTransform=transform;
 		lastTimeFlash=-1000.0f;
@@ -42,7 +42,7 @@ public class RadarFlash : MonoBehaviour {
 			return;
 		} 
 	
-	   	if (myCar.Speed>32) {
+	   	if (myCar.SpeedTotal>32) {
 		   	float d = Utils.DistanceFast(myPlayer.position, thisTransform.position);
 	   		if (d < 80) {
 	   			activeFlash();

@@ -4,7 +4,7 @@ using UnityEngine;
 /// </summary>
 public class RadarMain : MonoBehaviour {
 	private Write myWrite;
-	private CarPhysics myPlayer;
+	private HelicopterController myPlayer;
 	private RadarFlash myRadar;
 	public AIMain myAICar;
 	private GyroManage myGyro; // freeze uray gyro position when AI intro and hud update.

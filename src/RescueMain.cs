@@ -9,13 +9,13 @@ public class RescueMain : MonoBehaviour {
 	public bool isFinnished = false;
 	private Write myWrite;
 	public Transform Beacon;
-	private CarPhysics myPlayer;
+	private HelicopterController myPlayer;
 	private ManageMission manageMission;
 	
 	private string Msg1 = "Go to the plane accident location\nGo fast !!";
 
 	void Awake () {
-		myPlayer = GameObject.Find("Player").GetComponent<CarPhysics>();
+		myPlayer = GameObject.Find("Player").GetComponent<HelicopterController>();
 		manageMission = GameObject.Find("Missions").GetComponent<ManageMission>();
 	}
 		
@@ -43,7 +43,7 @@ public class RescueMain : MonoBehaviour {
 			float distanceToBeacon = Vector2.Distance (new Vector2(Beacon.position.x,Beacon.position.z), new Vector2(myPlayer.transform.position.x,myPlayer.transform.position.z));
 			Config.currentScore = Mathf.RoundToInt(distanceToBeacon/1.8f );
 				
-			if (myPlayer.Speed <10 && distanceToBeacon<30) missionOK();
+			if (myPlayer.SpeedTotal <10 && distanceToBeacon<30) missionOK();
 		}
 	}
 	

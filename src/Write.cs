@@ -96,7 +96,7 @@ public class Write : MonoBehaviour {
 		initPause=false;
 	}
 
-	public void ecrireTopLeft(string msg,int color,bool radar){  
+	public void ecrireTopLeft(string msg,int color,bool radar = true){  
 		hasRadar = radar;
 		radarAlert = false;
 		if(Config.currentMISSION.Type == 24){ radarAlert = true;}
@@ -359,8 +359,8 @@ public class Write : MonoBehaviour {
 					if(ChaseMission.isCHASING){colorSecondLeft2=Color.green;}else{colorSecondLeft2=Color.white;}
 				}//mission radar
 				else if(Config.currentMISSION.Id != 15){
-					msgSecondLeft2 = "Target Capture: "+RadarMission.chasingProgress.ToString("f0") + " %";
-					if(RadarMission.isCHASING){colorSecondLeft2=Color.green;}else{colorSecondLeft2=Color.white;}
+					msgSecondLeft2 = "Target Capture: "+ChaseMission.chasingProgress.ToString("f0") + " %";
+					if(ChaseMission.isCHASING){colorSecondLeft2=Color.green;}else{colorSecondLeft2=Color.white;}
 				}
 				if(Config.currentMISSION.Id == 15){
 					msgSecondLeft2 = "Target Capture: "+ChaseMission1.chasingProgress.ToString("f0") + " %";
