@@ -91,8 +91,9 @@ public class ChaseMission1 : MonoBehaviour {
 		}
 		
 		if(waypointPathed) {
-			// Nothing in this class sets isCHASING to true, and Awake resets it to false. Unlike
-			// the plain chase, progress never drains in this phase.
+			// Capturing while the camera is within minDistance of the goal. Unlike the plain
+			// chase, progress never drains in this phase.
+			isCHASING = Vector3.Distance(playerCamera.position, goalCapture.position) <= minDistance;
 			if(isCHASING){
 				chasingProgress += Time.deltaTime *speedAdd;
 				isCHASING = true;

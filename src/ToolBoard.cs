@@ -83,6 +83,8 @@ public class ToolBoard : MonoBehaviour {
 			Config.MaxSpeed = myAircraft.SpeedTotal;
 		
 		Config.DistanceKM+=Mathf.Abs(myAircraft.SpeedTotal)*Time.deltaTime*.003f;
+		PlayerPrefs.SetFloat("maxspeed",Config.MaxSpeed);
+		PlayerPrefs.SetFloat("distancekm",Config.DistanceKM);
 		FillFuelCL-=Mathf.Abs(myAircraft.SpeedTotal)*Time.deltaTime*.00023f;
 		
 		if (FillFuelCL<=0) {
