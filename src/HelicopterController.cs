@@ -9,8 +9,6 @@
  * holds the engine stopped on the ground; the craft only has full power with the rotor at speed.
  * A hard hit crashes the craft when CanCrash allows it, and the flight or the mission is lost.
  */
-// Scripts written for the car version of the game read the player's speed as CarPhysics.Speed.
-global using CarPhysics = HelicopterController;
 using UnityEngine;
 
 
@@ -71,11 +69,6 @@ public class HelicopterController : MonoBehaviour
 	private float bodyReach = 4.0f;
 	private int groundMask;
 
-
-	// Speed as the car scripts read it (CarPhysics.Speed).
-	public float Speed {
-		get { return SpeedTotal; }
-	}
 
 	void Awake(){
 		thisTransform = transform;

@@ -1,0 +1,67 @@
+// Small helpers the scene builders share: they create objects as a Unity scene file would hold them.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Build
+{
+	/// <summary>A GameObject under a parent, at a local position.</summary>
+	public static GameObject Obj(string name, Transform parent = null, Vector3? localPosition = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent, false);
+		if (localPosition.HasValue) go.transform.localPosition = localPosition.Value;
+		return go;
+	}
+
+	/// <summary>A GameObject carrying a component, returned for wiring.</summary>
+	public static T Obj<T>(string name, Transform parent = null, Vector3? localPosition = null) where T : Component
+	{
+		return Obj(name, parent, localPosition).AddComponent<T>();
+	}
+
+	/// <summary>An axis-aligned box collider (the ground, pads, trigger zones).</summary>
+	public static BoxCollider Box(GameObject go, Vector3 size, bool trigger = false, int layer = -1)
+	{
+		var box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = trigger;
+		if (layer >= 0) go.layer = layer;
+		return box;
+	}
+
+	/// <summary>A blank placeholder for missing art.</summary>
+	public static Texture2D Blank(int width = 4, int height = 4)
+	{
+		var t = new Texture2D(width, height);
+		for (int x = 0; x < width; x++)
+			for (int y = 0; y < height; y++) t.SetPixel(x, y, Color.clear);
+		t.Apply();
+		return t;
+	}
+
+	public static Sprite BlankSprite() { return new Sprite(); }
+
+	public static Text UIText(string name, Transform parent, string text = "")
+	{
+		var t = Obj<Text>(name, parent);
+		t.text = text;
+		return t;
+	}
+
+	public static Image UIImage(string name, Transform parent) { return Obj<Image>(name, parent); }
+
+	public static GUITexture GuiTex(string name, Transform parent = null)
+	{
+		var g = Obj<GUITexture>(name, parent);
+		g.texture = Blank();
+		return g;
+	}
+
+	public static AudioSource Audio(GameObject go, float length = 1f, bool loop = false)
+	{
+		var a = go.AddComponent<AudioSource>();
+		a.clip = new AudioClip { name = go.name + "-sound", length = length };
+		a.loop = loop;
+		return a;
+	}
+}

@@ -1,0 +1,139 @@
+// The Menu scene as its Unity scene file holds it: consent screen, main menu panels (Menu46), the menu model, ads and click sound.
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using B = global::Build;
+
+public static class MenuScene
+{
+	public static void Build()
+	{
+		var cam = B.Obj<Camera>("Main Camera", null, new Vector3(0f, 1.5f, -6f));
+		cam.tag = "MainCamera";
+		cam.gameObject.AddComponent<AudioListener>();
+
+		// The helicopter shown turning on the menu; Menu46 finds it as "Player" and hides it off the main panel.
+		GameObject player = B.Obj("Player");
+		player.AddComponent<MeshRenderer>().material = new Material { name = "HeliMenu" };
+		var turn = player.AddComponent<RotateYMenu>();
+		turn.Car1 = turn.Car2 = turn.Car3 = player.transform;
+		turn.SetCarActive(0);   // what the scene's event wiring does: RotateYMenu turns nothing until a car is set
+
+		GUITexture adImage = B.GuiTex("IASAdImage");
+		B.Audio(B.Obj("ClicButton"), 0.2f);
+		GameObject admob = B.Obj("Admob");
+		admob.AddComponent<AdmobController>();
+		admob.AddComponent<MyUnitySingleton>();   // the ad object lives on into the other scenes
+		B.Obj<EventSystem>("EventSystem");
+
+		Transform canvas = B.Obj("Canvas").transform;
+
+		// Consent screen (Personalisation): a splash until Start decides, then the question, unless it was answered.
+		var consent = B.Obj<Personalisation>("ConsentScreen", canvas);
+		GameObject splash = B.Obj("SplashScreen", consent.transform);
+		B.UIText("SplashText", splash.transform, "Example Studio");
+		GameObject person = B.Obj("PersonScreen", consent.transform);
+		person.SetActive(false);
+		B.UIText("ConsentText", person.transform, "We and our partners use data to show you personalised ads. You can choose under Manage options.");
+		UIButton("ManageButton", person.transform, "Manage options");
+		Toggle consentToggle = UIToggle("ConsentToggle", person.transform, "Personalised ads", true);
+		consentToggle.gameObject.SetActive(false);
+		consent.thisScreen = consent.gameObject;
+		consent.loading = splash;
+		consent.personScreen = person;
+		consent.toggle = consentToggle;
+		consent.toggleTxtOk = B.UIText("ToggleTextOk", person.transform, "Personalised ads: yes").gameObject;
+		consent.toggleTxtNo = B.UIText("ToggleTextNo", person.transform, "Personalised ads: no").gameObject;
+		consent.btnOk = UIButton("AcceptButton", person.transform, "Accept and continue").gameObject;
+		consent.btnNo = UIButton("ContinueButton", person.transform, "Continue").gameObject;
+
+		// The menu (Menu46), shown once the consent screen is passed; it plays the menu music.
+		var menu = B.Obj<Menu46>("MenuScreen", canvas);
+		menu.gameObject.SetActive(false);
+		consent.nextScreen = menu.gameObject;
+		B.Audio(menu.gameObject, 120f, true);
+		Transform m = menu.transform;
+		menu.background = B.UIImage("Background", m);
+		menu.background1 = NamedSprite("BackgroundMenu");
+		menu.background2 = NamedSprite("BackgroundPanel");
+		menu.background3 = NamedSprite("BackgroundLoading");
+		menu.IASi6 = adImage.gameObject;
+
+		menu.uiMenu = B.Obj("MenuPanel", m);
+		Transform p = menu.uiMenu.transform;
+		menu.StarNbLabel = B.UIText("StarsText", p);
+		menu.KMtext = B.UIText("DistanceText", p);
+		menu.Speedtext = B.UIText("MaxSpeedText", p);
+		menu.Startext = B.UIText("BonusStarsText", p);
+		UIButton("PlayButton", p, "PLAY");
+		UIButton("GarageButton", p, "GARAGE");
+		UIButton("OptionButton", p, "OPTIONS");
+		UIButton("AboutButton", p, "ABOUT");
+		UIButton("FacebookButton", p, "Facebook");
+		UIButton("MoreGamesButton", p, "More games");
+
+		menu.uiOption = Panel("OptionPanel", m);
+		menu.optSound = UIToggle("SoundToggle", menu.uiOption.transform, "Mute sound", false);
+		menu.optLefthand = UIToggle("LefthandToggle", menu.uiOption.transform, "Left hand", false);
+		UIButton("BackButton", menu.uiOption.transform, "Back");
+
+		menu.uiAbout = Panel("AboutPanel", m);
+		B.UIText("AboutText", menu.uiAbout.transform, "Helicopter by Example Studio: fly over the map, land on the pads and complete the 20 missions.");
+		UIButton("BackButton", menu.uiAbout.transform, "Back");
+
+		// Pub holds the cross-promotion box and the quit box; the quit box has a plain and a rate variant.
+		menu.uiPub = Panel("PubPanel", m);
+		menu.uiPubIas = Panel("PubIasBox", menu.uiPub.transform);
+		B.UIText("PubText", menu.uiPubIas.transform, "More games from Example Studio");
+		menu.uiPubQuit = Panel("QuitBox", menu.uiPub.transform);
+		B.UIText("QuitText", menu.uiPubQuit.transform, "Do you really want to quit?");
+		menu.uiPubQuitYN = Panel("QuitDialog", menu.uiPubQuit.transform);
+		UIButton("YesButton", menu.uiPubQuitYN.transform, "Yes");
+		UIButton("NoButton", menu.uiPubQuitYN.transform, "No");
+		menu.uiPubQuitYNR = Panel("QuitRateDialog", menu.uiPubQuit.transform);
+		UIButton("YesButton", menu.uiPubQuitYNR.transform, "Yes");
+		UIButton("NoButton", menu.uiPubQuitYNR.transform, "No");
+		UIButton("RateButton", menu.uiPubQuitYNR.transform, "Rate us 5 stars");
+
+		menu.uiLoading = Panel("LoadingPanel", m);
+		menu.BtLoading = UIButton("LoadingButton", menu.uiLoading.transform, null).gameObject;
+		menu.Loading = B.UIText("LoadingText", menu.BtLoading.transform, "LOADING");
+		menu.BtGo = UIButton("GoButton", menu.uiLoading.transform, "GO").gameObject;
+		menu.BtGo.SetActive(false);
+
+		menu.uiAds = Panel("AdsPanel", m);
+		B.UIText("AdsText", menu.uiAds.transform, "Advertisement");
+	}
+
+	static GameObject Panel(string name, Transform parent)
+	{
+		GameObject go = B.Obj(name, parent);
+		go.AddComponent<Image>();
+		go.SetActive(false);
+		return go;
+	}
+
+	static Sprite NamedSprite(string name)
+	{
+		Sprite s = B.BlankSprite();
+		s.name = name;
+		return s;
+	}
+
+	// A uGUI button with its label as a child Text (the host calls its handler with `call NAME METHOD`).
+	internal static Button UIButton(string name, Transform parent, string label)
+	{
+		var b = B.Obj<Button>(name, parent);
+		b.gameObject.AddComponent<Image>();
+		if (label != null) B.UIText("Text", b.transform, label);
+		return b;
+	}
+
+	internal static Toggle UIToggle(string name, Transform parent, string label, bool isOn)
+	{
+		var t = B.Obj<Toggle>(name, parent);
+		t.isOn = isOn;
+		B.UIText("Label", t.transform, label);
+		return t;
+	}
+}
