@@ -25,7 +25,7 @@ public static class FreeFlightScene
 	{
 		// Order matters only where one Awake reads what another sets; roots wake in this order.
 		World();
-		GameObject player = Player();
+		Player();
 		MainCamera();
 		Controls();
 		B.Obj<ManageGUI>("GuiControl");
@@ -38,9 +38,6 @@ public static class FreeFlightScene
 
 		B.Audio(B.Obj("ClicButton"), 0.2f);
 		B.Obj<EventSystem>("EventSystem");
-		Toast();
-		Music();
-		player.transform.position = MissionLayout.PlayerStart + Vector3.up * RestHeight;
 	}
 
 	// Light, sky, the ground (a box standing for the terrain, top at y = 0), water on layer 4, the intro camera.
@@ -70,9 +67,10 @@ public static class FreeFlightScene
 		intro.transform.LookAt(MissionLayout.Pad(3));
 	}
 
-	static GameObject Player()
+	// The Player stands on the start spot, its box resting on the ground top.
+	static void Player()
 	{
-		GameObject player = B.Obj("Player");
+		GameObject player = B.Obj("Player", null, MissionLayout.PlayerStart + Vector3.up * RestHeight);
 		player.tag = "Body";
 		player.layer = 8;
 		var body = B.Box(player, BodySize);
@@ -102,7 +100,6 @@ public static class FreeFlightScene
 		GameObject siren = B.Obj("Siren", player.transform);
 		B.Audio(siren, 2f, true);
 		gyro.audioSiren = siren.AddComponent<Siren>();
-		return player;
 	}
 
 	static Gyrophare Gyrophare(string name, Transform parent, Vector3 pos)
@@ -465,20 +462,6 @@ public static class FreeFlightScene
 		GUITexture pauseAd = B.GuiTex("IASAdvertPause");
 		pauseAd.gameObject.SetActive(false);
 		pause.IASi6 = pauseAd.gameObject;
-	}
-
-	static void Toast()
-	{
-		GameObject toast = B.Obj("Toast");
-		B.UIText("ToastText", toast.transform);
-		toast.AddComponent<Toast>();
-	}
-
-	static void Music()
-	{
-		GameObject music = B.Obj("Music");
-		B.Audio(music, 120f, true);
-		music.AddComponent<musicManager>();
 	}
 
 	static GameObject Prop(string name, Transform parent, Vector3 worldPos)

@@ -46,6 +46,7 @@ public static class MenuScene
 		consent.toggleTxtNo = B.UIText("ToggleTextNo", person.transform, "Personalised ads: no").gameObject;
 		consent.btnOk = UIButton("AcceptButton", person.transform, "Accept and continue").gameObject;
 		consent.btnNo = UIButton("ContinueButton", person.transform, "Continue").gameObject;
+		consentToggle.onValueChanged.AddListener(on => consent.check());
 
 		// The menu (Menu46), shown once the consent screen is passed; it plays the menu music.
 		var menu = B.Obj<Menu46>("MenuScreen", canvas);
@@ -75,6 +76,8 @@ public static class MenuScene
 		menu.uiOption = Panel("OptionPanel", m);
 		menu.optSound = UIToggle("SoundToggle", menu.uiOption.transform, "Mute sound", false);
 		menu.optLefthand = UIToggle("LefthandToggle", menu.uiOption.transform, "Left hand", false);
+		menu.optSound.onValueChanged.AddListener(on => menu.onClickOptionSound());
+		menu.optLefthand.onValueChanged.AddListener(on => menu.onClickOptionLefthand());
 		UIButton("BackButton", menu.uiOption.transform, "Back");
 
 		menu.uiAbout = Panel("AboutPanel", m);

@@ -85,7 +85,8 @@ public static class Program
 		{
 			Toggle toggle = go.GetComponent<Toggle>();
 			Slider slider = go.GetComponent<Slider>();
-			if (toggle != null) toggle.isOn = ParseBool(arg);
+			// A Toggle whose value changes calls its wired handler itself, as uGUI does.
+			if (toggle != null && toggle.isOn != ParseBool(arg)) { toggle.isOn = ParseBool(arg); Frame(); return; }
 			else if (slider != null) slider.value = F(arg);
 		}
 		EventSystem es = EventSystem.current;
@@ -172,11 +173,14 @@ public static class Program
 
 	static string Flat(string s) { return s.Replace("\r", "").Replace("\n", " / "); }
 
-	// A panel: a container named like one, or a container directly under a Canvas (not a control or a label).
+	// A panel: a UI container named like one (under a Canvas, or an Image/GUITexture), or a container directly under a Canvas.
+	// Script holders named "...Box" outside the UI (PauseBox, SkyBox) are left out.
 	static bool IsPanel(Transform t)
 	{
 		string n = t.name;
-		if (n.EndsWith("Panel") || n.EndsWith("Box") || n.EndsWith("Screen") || n.EndsWith("Dialog")) return true;
+		bool ui = t.GetComponent<Image>() != null || t.GetComponent<GUITexture>() != null;
+		for (Transform a = t.parent; a != null && !ui; a = a.parent) ui = a.name == "Canvas";
+		if (ui && (n.EndsWith("Panel") || n.EndsWith("Box") || n.EndsWith("Screen") || n.EndsWith("Dialog"))) return true;
 		return t.parent != null && t.parent.name == "Canvas" && t.childCount > 0
 			&& t.GetComponent<Selectable>() == null && t.GetComponent<Text>() == null;
 	}

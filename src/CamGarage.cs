@@ -221,7 +221,7 @@ public class CamGarage : MonoBehaviour {
 		if(CalculUnlockTime){
 		    tmpCountSec += Time.deltaTime;
 		    if(tmpCountSec >= 1f){
-		    	tmpCountSec = 1f - tmpCountSec;
+		    	tmpCountSec -= 1f;
 		    	TimeLeft --;
 		    }
 		    TimeSpan t = TimeSpan.FromSeconds(TimeLeft);

@@ -38,10 +38,10 @@ public static class CheckpointMission
 		{
 			// Flight examination: narrower rings, climbing to 30 m and down again, a loop to the east.
 			gates = new[] {
-				new Gate(0, 10, 50, false), new Gate(0, 20, 110, false), new Gate(50, 30, 150, true),
-				new Gate(90, 25, 100, false), new Gate(90, 15, 40, false), new Gate(40, 10, 20, true) };
+				new Gate(0, 10, 50, false), new Gate(0, 20, 110, false), new Gate(40, 30, 160, true),
+				new Gate(90, 25, 100, false), new Gate(90, 15, 60, false), new Gate(40, 10, 10, true) };
 			stars = new Vector3[0];
-			end = new Vector3(-40, 0, 20);
+			end = new Vector3(-40, 0, 10);
 			opening = 8f;
 		}
 		else

@@ -84,7 +84,7 @@ namespace UnityEngine
 				if (!go.destroyed && go.transform.parent == null && go.activeInHierarchy) Activate(go);
 		}
 
-		internal static void RequestLoad(string name) { pendingScene = name; }
+		internal static void RequestLoad(string name) { pendingScene = name; loads.Clear(); }
 		internal static AsyncOperation RequestLoadAsync(string name)
 		{
 			var op = new AsyncOperation(name);

@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.UI widgets and EventSystems.EventSystem (state only).
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace UnityEngine.UI
@@ -34,7 +35,20 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public bool isOn;
+		// The scene's wiring of the toggle to its handler: setting isOn to a new value calls the listeners.
+		public class ToggleEvent
+		{
+			readonly List<System.Action<bool>> calls = new List<System.Action<bool>>();
+			public void AddListener(System.Action<bool> call) { calls.Add(call); }
+			internal void Invoke(bool value) { foreach (System.Action<bool> call in calls.ToArray()) call(value); }
+		}
+		public readonly ToggleEvent onValueChanged = new ToggleEvent();
+		bool on;
+		public bool isOn
+		{
+			get { return on; }
+			set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
+		}
 	}
 
 	public class Slider : Selectable
