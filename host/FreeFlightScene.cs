@@ -76,7 +76,7 @@ public static class FreeFlightScene
 		var body = B.Box(player, BodySize);
 		body.center = BodyCenter;
 		var rb = player.AddComponent<Rigidbody>();
-		rb.mass = 1f;
+		rb.mass = 1000f;   // a light helicopter: the tempest gusts push with thousands of newtons
 		rb.constraints = RigidbodyConstraints.FreezeRotation;
 		rb.interpolation = RigidbodyInterpolation.Interpolate;
 		B.Audio(player, 2f, true);   // engine sound (HelicopterController)

@@ -162,7 +162,7 @@ public static class Config
 
 		AllMissions = new List<OneMission>();
 		InitMissions.setAllMissions();
-		currentMISSION = null;
+		currentMISSION = new OneMission(); // before any mission: Type 0 matches no mission script
 		missionTutorial = false;
 		nbMission = 0;
 		currentScore = 0;

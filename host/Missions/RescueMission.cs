@@ -35,8 +35,8 @@ public static class RescueMission
 		person.AddComponent<Animator>();
 		global::Build.Audio(person, 1f);		// calls for help
 		ManBrain brain = person.AddComponent<ManBrain>();
-		brain.MAXSPEED = 0.5f;
-		brain.MAXTURN = 60f;
+		brain.MAXSPEED = 1f;
+		brain.MAXTURN = 120f;
 		GameObject body = global::Build.Obj("Body", person.transform, Vector3.zero);
 		body.AddComponent<SkinnedMeshRenderer>();
 		brain.HidePerso = body;

@@ -62,9 +62,10 @@ public static class TempestMission
 		main.myBeacon = beacon;
 		main.beaconPos2 = Point("BeaconPos2", mission.transform, end, end);
 
-		// Stars (TempestStar reads TempestMain on its parent): one on the way up, one shown after the intro above the hill's edge.
+		// Stars (TempestStar reads TempestMain on its parent): one on the way, one shown after the intro,
+		// high in front of the hill (taking it means climbing above the hilltop before going on).
 		Star(mission.transform, "Star1", new Vector3(0, 18, 70));
-		main.Star2 = Star(mission.transform, "Star2", new Vector3(0, hillHeight + 8, 115));
+		main.Star2 = Star(mission.transform, "Star2", new Vector3(15, hillHeight + 15, 100));
 
 		GameObject endGo = global::Build.Obj("EndMission", root.transform, end);
 		endGo.AddComponent<MeshRenderer>();
