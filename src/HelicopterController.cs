@@ -198,7 +198,8 @@ public class HelicopterController : MonoBehaviour
 	/// Casts the ground ray, fills GroundDistance and IsOnGround, feeds Ombre and returns the
 	/// velocity limited so that this step ends on the ground at the lowest. GroundDistance is the
 	/// hit distance from one unit above the craft, as Ombre places the shadow with it; the HUD
-	/// shows it less 1.9, the craft's height with the default skids.
+	/// shows it less 1.9, the craft's height with the default skids, and reads 0 as grounded, so
+	/// it is 0 while the craft rests on the ground.
 	/// </summary>
 	Vector3 CheckGround(Vector3 velocity, float dt){
 		RaycastHit hit;
@@ -226,8 +227,8 @@ public class HelicopterController : MonoBehaviour
 			velocity.y = -height / dt;
 		}
 
-		GroundDistance = hit.distance;
 		IsOnGround = height < GROUND_EPSILON;
+		GroundDistance = IsOnGround ? 0.0f : hit.distance;
 
 		if(myOmbre){
 			if(hit.collider.gameObject.layer == 4){
