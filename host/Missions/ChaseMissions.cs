@@ -26,18 +26,18 @@ public static class ChaseMissions
 	}
 
 	/// <summary>
-	/// Mission 6: the robber's car starts 60 m north and flees 400 m north-west at 13 m/s to
-	/// "EscapePoint", where it stops; a police car (followAICar, 12 m/s, siren) trails it.
+	/// Mission 6: the robber's car starts 150 m north and flees 510 m north-north-west at 16 m/s to
+	/// "EscapePoint", where it stops; a police car (followAICar, 15 m/s, siren) trails it.
 	/// Mission 7: the robber's car is 270 m north-east, creeping 3 m/s further north-east; the radar
 	/// (RadarController + playerRadar) blips faster as the camera gets closer to it.
 	/// The "Beacon" rides on the robber's car.
 	/// </summary>
 	static void Chase(Transform root, bool radar)
 	{
-		Vector3 start = radar ? new Vector3(180, 0, 200) : new Vector3(0, 0, 60);
-		Vector3 escape = radar ? new Vector3(260, 0, 320) : new Vector3(-250, 0, 380);
+		Vector3 start = radar ? new Vector3(180, 0, 200) : new Vector3(0, 0, 150);
+		Vector3 escape = radar ? new Vector3(260, 0, 320) : new Vector3(-250, 0, 600);
 
-		CarAIControlLighto robber = Vehicle(root, "RobberCar", start, escape, radar ? 3f : 13f);
+		CarAIControlLighto robber = Vehicle(root, "RobberCar", start, escape, radar ? 3f : 16f);
 		robber.target = B.Obj("EscapePoint", root, escape).transform;
 		Beacon(robber.transform);
 
@@ -70,7 +70,7 @@ public static class ChaseMissions
 		else
 		{
 			// The police car on the robber's tail, siren on.
-			CarAIControlLighto police = Vehicle(root, "PoliceCar", start + new Vector3(0, 0, -25), escape, 12f);
+			CarAIControlLighto police = Vehicle(root, "PoliceCar", start + new Vector3(0, 0, -25), escape, 15f);
 			followAICar follow = police.gameObject.AddComponent<followAICar>();
 			follow.targetAi = robber;
 			follow.aicontrol = police;

@@ -6,10 +6,12 @@ public static class EscortMission
 {
 	/// <summary>
 	/// Positions are relative to the mission's pad (north is +z). The vehicle to follow waits 20 m
-	/// north of the copter and drives (CarAIControlLighto, toward "FinishTarget") 350 m to the
+	/// north of the copter and drives (CarAIControlLighto, toward "FinishTarget") about 340 m to the
 	/// north-east, where the finish trigger (FinishEscort) stops it and completes the escort. The
 	/// copter must stay within FollowCar.DistanceFailed (in FollowCar's unit: metres / 1.5) of it
-	/// on the ground plane. Then it lands on EndMission, 40 m east of the finish.
+	/// on the ground plane. Then it lands on EndMission, 150 m south-east of the finish: farther from
+	/// the whole route than the fail distance, since FollowCar leaves that pad live from the start
+	/// (landing there before the escort ends would otherwise win it).
 	/// Missions 3 and 12: a car with a police car behind it (followAICar); mission 18: a police
 	/// copter flying 25 m up, faster.
 	/// </summary>
@@ -20,7 +22,7 @@ public static class EscortMission
 		float speed = m.Id == 3 ? 10f : m.Id == 12 ? 12f : 14f;
 		Vector3 start = new Vector3(0, height, 20);
 		Vector3 finish = new Vector3(250, height, 250);
-		Vector3 end = new Vector3(290, 0, 250);
+		Vector3 end = new Vector3(356, 0, 144);
 
 		Vector3 pad = MissionLayout.Pad(m.Id);
 		GameObject root = B.Obj("M" + m.Id + "-prefab");
