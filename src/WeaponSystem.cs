@@ -1,7 +1,8 @@
 /*
- * A rocket launcher carried by the helicopter (it sits on the Player or one of its children).
- * Launch fires one copy of rocketPrefab from the launcher's position and direction, starting at
- * the carrier's speed. When currentTarget is set, the rocket homes on it.
+ * A rocket launcher carried by the helicopter: the Player or one of its children, or, for a
+ * launcher that a mission prefab holds, the Player itself. Launch fires one copy of rocketPrefab
+ * from launchOffset in the carrier's space, in the carrier's direction, starting at the carrier's
+ * speed. When currentTarget is set, the rocket homes on it.
  */
 using UnityEngine;
 
@@ -10,16 +11,17 @@ public class WeaponSystem : MonoBehaviour
 	public GameObject rocketPrefab; // carries a Rocket
 	public Transform currentTarget;
 
-	public void Launch() {
-		GameObject newRocket = (GameObject)Instantiate(rocketPrefab, transform.position, transform.rotation);
-		Rocket myRocket = newRocket.GetComponent<Rocket>();
+	public Vector3 launchOffset = new Vector3(0f, -0.8f, 4.5f); // under the nose, in the carrier's space
 
-		float speed = 0f;
+	public void Launch() {
 		HelicopterController carrier = GetComponentInParent<HelicopterController>();
-		if (carrier != null) {
-			speed = carrier.SpeedTotal;
+		if (carrier == null) {
+			carrier = GameObject.Find("Player").GetComponent<HelicopterController>();
 		}
-		myRocket.SetInit(speed);
+		Transform from = carrier.transform;
+		GameObject newRocket = (GameObject)Instantiate(rocketPrefab, from.position + from.rotation * launchOffset, from.rotation);
+		Rocket myRocket = newRocket.GetComponent<Rocket>();
+		myRocket.SetInit(carrier.SpeedTotal);
 
 		// Homing only with a target: Rocket steers toward currentTarget every step.
 		myRocket.currentTarget = currentTarget;
