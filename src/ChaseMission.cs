@@ -157,7 +157,7 @@ public class ChaseMission : MonoBehaviour {
 		camMove.setTarget2(isCHASING);
 		chasing();
 		mytime += Time.deltaTime;
-		Config.winScore = mytime.ToString("F1");
+		if(!isFinnished) Config.winScore = mytime.ToString("F1");
 			}else{
 				capture.gameObject.SetActive(false);
 			}

@@ -189,7 +189,7 @@ public class ChaseMission1 : MonoBehaviour {
 				camMove.setTarget2(isCHASING);
 				chasing();
 				mytime += Time.deltaTime;
-				Config.winScore = mytime.ToString("F1");
+				if(!isFinnished) Config.winScore = mytime.ToString("F1");
 			}else{
 				capture.gameObject.SetActive(false);
 			}
