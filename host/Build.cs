@@ -64,4 +64,20 @@ public static class Build
 		a.loop = loop;
 		return a;
 	}
+
+	/// <summary>A sound on its own child, at the parent's origin.</summary>
+	public static AudioSource Sound(string name, Transform parent, float length, bool loop = false)
+	{
+		return Audio(Obj(name, parent, Vector3.zero), length, loop);
+	}
+
+	/// <summary>A one-shot effect prefab: particles and a sound, gone after 3 s.</summary>
+	public static GameObject Effect(string name, float soundLength)
+	{
+		GameObject fx = Obj(name);
+		fx.AddComponent<ParticleSystem>();
+		Audio(fx, soundLength);
+		fx.AddComponent<DestroyTime>().timeDestroy = 3f;
+		return fx;
+	}
 }

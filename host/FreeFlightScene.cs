@@ -366,14 +366,7 @@ public static class FreeFlightScene
 	{
 		var main = B.Obj<StarsMain>("MainStars");
 		B.Audio(main.gameObject, 1f);
-		main.balloonExplode = Engine.BuildAsset(() =>
-		{
-			GameObject fx = B.Obj("BalloonExplode");
-			fx.AddComponent<ParticleSystem>();
-			B.Audio(fx, 1f);
-			fx.AddComponent<DestroyTime>().timeDestroy = 3f;
-			return fx;
-		}).transform;
+		main.balloonExplode = Engine.BuildAsset(() => B.Effect("BalloonExplode", 1f)).transform;
 		for (int i = 0; i < StarSpots.Length; i++)
 		{
 			var star = B.Obj<StarsOne>("BonusStar" + (i + 1).ToString("00"), main.transform, StarSpots[i]);

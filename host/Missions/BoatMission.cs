@@ -16,8 +16,7 @@ public static class BoatMission
 		Vector3 start = new Vector3(-150, 0, 260);
 		Vector3 stop = new Vector3(150, 0, 260);
 
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = MissionLayout.Pad(m.Id);
+		GameObject root = MissionParts.Root(m);
 		Transform r = root.transform;
 
 		B.Obj("Mission", r, Vector3.zero);
@@ -41,25 +40,10 @@ public static class BoatMission
 		B.Obj<MeshRenderer>("Bridge", boat.transform, new Vector3(0, 7, 10));
 
 		// The landing pad on the aft deck: blinking, a trigger over the deck.
-		GameObject end = B.Obj("EndMission", boat.transform, new Vector3(0, 4, -10));
-		end.AddComponent<MeshRenderer>();
-		B.Box(end, new Vector3(10, 6, 12), true).center = new Vector3(0, 3, 0);
-		Clignote blink = end.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = true;
-		end.AddComponent<EndMission>();
+		MissionParts.EndPad(boat.transform, new Vector3(0, 4, -10), true, new Vector3(10, 6, 12));
 
 		// The beacon rides on the boat.
-		GameObject beacon = B.Obj("Beacon", boat.transform, Vector3.zero);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = B.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
+		MissionParts.Beacon(boat.transform, Vector3.zero);
 		return root;
 	}
 }

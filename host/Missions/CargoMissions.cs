@@ -28,17 +28,16 @@ public static class CargoMissions
 		Vector3 farm = plateau ? new Vector3(100, 0, 80) : new Vector3(-120, 0, 60);
 		Vector3 end = new Vector3(40, 0, 0);
 
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = MissionLayout.Pad(m.Id);
+		GameObject root = MissionParts.Root(m);
 		Transform r = root.transform;
 
 		GameObject mission = B.Obj("Mission", r, Vector3.zero);
 		B.Audio(mission, 0.5f);		// star sound (getStar)
 		FlyingCowMission main = mission.AddComponent<FlyingCowMission>();
 		Transform mt = mission.transform;
-		main.audioOk = B.Audio(B.Obj("AudioOk", mt, Vector3.zero), 1f);
+		main.audioOk = B.Sound("AudioOk", mt, 1f);
 		main.cowSFX = B.Audio(B.Obj("CowSFX", mt, cow), 1.5f);
-		main.CameraFirstPos = Point("CameraFirstPos", mt, cow + new Vector3(20, 10, -25), cow);
+		main.CameraFirstPos = MissionParts.Point("CameraFirstPos", mt, cow + new Vector3(20, 10, -25), cow);
 		main.yPosEnd = 0f;		// the farm is on the ground
 
 		if (plateau)
@@ -95,14 +94,14 @@ public static class CargoMissions
 		drop.AddComponent<CowEnter>().mission = main;
 
 		// Beacon: on the cow, moved to the farm (Beacon2pos) once the cow is hooked.
-		main.Beacon = Beacon(r, new Vector3(cow.x, 0, cow.z)).transform;
-		main.Beacon2pos = Point("Beacon2pos", mt, farm, farm);
+		main.Beacon = MissionParts.Beacon(r, new Vector3(cow.x, 0, cow.z)).transform;
+		main.Beacon2pos = MissionParts.Point("Beacon2pos", mt, farm, farm);
 
 		// Stars (DockerBstar1): one on the way out, one on the way to the farm.
-		Star1(mt, "Star1", (cow * 0.5f) + new Vector3(0, 14, 0), main);
-		Star1(mt, "Star2", (cow + farm) * 0.5f + new Vector3(0, 14, 0), main);
+		MissionParts.Star<DockerBstar1>(mt, "Star1", (cow * 0.5f) + new Vector3(0, 14, 0)).myWaterLand = main;
+		MissionParts.Star<DockerBstar1>(mt, "Star2", (cow + farm) * 0.5f + new Vector3(0, 14, 0)).myWaterLand = main;
 
-		EndPad(r, end);
+		MissionParts.EndPad(r, end, false);
 		return root;
 	}
 
@@ -120,16 +119,15 @@ public static class CargoMissions
 		Vector3 platform = new Vector3(-90, 0, 170);
 		Vector3 end = new Vector3(40, 0, 0);
 
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = MissionLayout.Pad(m.Id);
+		GameObject root = MissionParts.Root(m);
 		Transform r = root.transform;
 
 		GameObject mission = B.Obj("Mission", r, Vector3.zero);
 		B.Audio(mission, 0.5f);		// star sound (getStar)
 		DockerBoat main = mission.AddComponent<DockerBoat>();
 		Transform mt = mission.transform;
-		main.audioOk = B.Audio(B.Obj("AudioOk", mt, Vector3.zero), 1f);
-		main.CameraFirstPos = Point("CameraFirstPos", mt, ship + new Vector3(35, 25, -50), ship + new Vector3(0, 7, 0));
+		main.audioOk = B.Sound("AudioOk", mt, 1f);
+		main.CameraFirstPos = MissionParts.Point("CameraFirstPos", mt, ship + new Vector3(35, 25, -50), ship + new Vector3(0, 7, 0));
 
 		// The sea around the ship (water, layer 4, its top just above the ground) and the ship's hull.
 		GameObject sea = B.Obj("Sea", r, ship + new Vector3(0, -0.95f, 0));
@@ -178,13 +176,11 @@ public static class CargoMissions
 		bin.AddComponent<DockerBend>();
 
 		// One star (DockerBstar) on the way to the ship; the beacon marks the ship.
-		GameObject star = B.Obj("Star1", mt, new Vector3(0, 14, 110));
-		star.AddComponent<MeshRenderer>();
-		B.Box(star, new Vector3(6, 6, 6), true);
-		star.AddComponent<DockerBstar>();
-		Beacon(r, ship);
+		MissionParts.Star<DockerBstar>(mt, "Star1", new Vector3(0, 14, 110));
+		MissionParts.Beacon(r, ship);
 
-		EndPad(r, end);
+		// The landing pad: off until the mission asks for it.
+		MissionParts.EndPad(r, end, false);
 		return root;
 	}
 
@@ -231,48 +227,5 @@ public static class CargoMissions
 		slow.ID = id;
 		slow.myMission = main;
 		return zone;
-	}
-
-	static void Star1(Transform mission, string name, Vector3 local, FlyingCowMission main)
-	{
-		GameObject star = B.Obj(name, mission, local);
-		star.AddComponent<MeshRenderer>();
-		B.Box(star, new Vector3(6, 6, 6), true);
-		star.AddComponent<DockerBstar1>().myWaterLand = main;
-	}
-
-	static GameObject Beacon(Transform root, Vector3 local)
-	{
-		GameObject beacon = B.Obj("Beacon", root, local);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = B.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
-		return beacon;
-	}
-
-	static Transform Point(string name, Transform parent, Vector3 local, Vector3 lookAt)
-	{
-		GameObject go = B.Obj(name, parent, local);
-		Vector3 dir = lookAt - local;
-		if (dir.sqrMagnitude > 0.01f) go.transform.rotation = Quaternion.LookRotation(dir);
-		return go.transform;
-	}
-
-	/// <summary>The landing pad: EndMission with Clignote off until the mission asks for it, a trigger the copter lands in.</summary>
-	static void EndPad(Transform root, Vector3 local)
-	{
-		GameObject end = B.Obj("EndMission", root, local);
-		end.AddComponent<MeshRenderer>();
-		B.Box(end, new Vector3(14, 6, 14), true).center = new Vector3(0, 3, 0);
-		Clignote blink = end.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = false;
-		end.AddComponent<EndMission>();
 	}
 }

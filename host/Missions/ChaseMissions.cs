@@ -14,9 +14,7 @@ public static class ChaseMissions
 	/// </summary>
 	public static GameObject Build(OneMission m)
 	{
-		Vector3 pad = MissionLayout.Pad(m.Id);
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = pad;
+		GameObject root = MissionParts.Root(m);
 
 		if (m.Id == 15)
 			SpotlightFind(root.transform);
@@ -37,9 +35,9 @@ public static class ChaseMissions
 		Vector3 start = radar ? new Vector3(180, 0, 200) : new Vector3(0, 0, 150);
 		Vector3 escape = radar ? new Vector3(260, 0, 320) : new Vector3(-250, 0, 600);
 
-		CarAIControlLighto robber = Vehicle(root, "RobberCar", start, escape, radar ? 3f : 16f);
+		CarAIControlLighto robber = MissionParts.Vehicle(root, "RobberCar", start, escape, radar ? 3f : 16f, MissionParts.CarSize);
 		robber.target = B.Obj("EscapePoint", root, escape).transform;
-		Beacon(robber.transform);
+		MissionParts.Beacon(robber.transform, Vector3.zero, 20f);
 
 		GameObject mission = B.Obj("Mission", root, Vector3.zero);
 		ChaseMission main = mission.AddComponent<ChaseMission>();
@@ -48,12 +46,12 @@ public static class ChaseMissions
 		main.minDistance = 40f;
 		main.speedAdd = 20f;
 		main.sirenDist = 100f;
-		main.audioOk = B.Audio(B.Obj("AudioOk", mission.transform, Vector3.zero), 1f);
+		main.audioOk = B.Sound("AudioOk", mission.transform, 1f);
 
 		if (radar)
 		{
 			// Nothing plays a siren in the radar find: a silent source under the mission.
-			main.siren = B.Audio(B.Obj("Siren", mission.transform, Vector3.zero), 2f, true);
+			main.siren = B.Sound("Siren", mission.transform, 2f, true);
 
 			// The radar display (the radar asset's controller and the game's playerRadar on one object).
 			GameObject radarGo = B.Obj("Radar", root, Vector3.zero);
@@ -70,11 +68,11 @@ public static class ChaseMissions
 		else
 		{
 			// The police car on the robber's tail, siren on.
-			CarAIControlLighto police = Vehicle(root, "PoliceCar", start + new Vector3(0, 0, -25), escape, 15f);
+			CarAIControlLighto police = MissionParts.Vehicle(root, "PoliceCar", start + new Vector3(0, 0, -25), escape, 15f, MissionParts.CarSize);
 			followAICar follow = police.gameObject.AddComponent<followAICar>();
 			follow.targetAi = robber;
 			follow.aicontrol = police;
-			main.siren = B.Audio(B.Obj("Siren", police.transform, Vector3.zero), 2f, true);
+			main.siren = B.Sound("Siren", police.transform, 2f, true);
 		}
 
 		CaptureUI(root, out main.targetUI, out main.distanceText, out main.capturingText, out main.capture);
@@ -94,13 +92,13 @@ public static class ChaseMissions
 		area.AddComponent<MeshRenderer>();
 		B.Box(area, new Vector3(60, 30, 60), true).center = new Vector3(0, 15, 0);
 		DockerBslow2 zone = area.AddComponent<DockerBslow2>();
-		Beacon(area.transform);
+		MissionParts.Beacon(area.transform, Vector3.zero, 20f);
 
 		// The hidden car, shown by nextFind; its goal (the capture point) is shown with it.
 		GameObject hidden = B.Obj("HijackedCar", root, car);
 		hidden.transform.rotation = Quaternion.Euler(0, 35, 0);
 		MeshRenderer body = B.Obj<MeshRenderer>("Body", hidden.transform, Vector3.zero);
-		B.Box(hidden, new Vector3(2, 1.5f, 4.5f)).center = new Vector3(0, 0.75f, 0);
+		B.Box(hidden, MissionParts.CarSize).center = new Vector3(0, 0.75f, 0);
 		GameObject goal = B.Obj("GoalCapture", hidden.transform, new Vector3(0, 1, 0));
 		goal.SetActive(false);
 		hidden.SetActive(false);
@@ -115,7 +113,7 @@ public static class ChaseMissions
 		main.fix2 = body;
 		main.minDistance = 40f;
 		main.speedAdd = 20f;
-		main.audioOk = B.Audio(B.Obj("AudioOk", mission.transform, Vector3.zero), 1f);
+		main.audioOk = B.Sound("AudioOk", mission.transform, 1f);
 		main.fogColor = new Color(0.02f, 0.03f, 0.08f);
 		main.fogDensity = 0.02f;
 		main.ambientColor = new Color(0.08f, 0.08f, 0.15f);
@@ -139,37 +137,5 @@ public static class ChaseMissions
 		distanceText = B.UIText("DistanceText", marker.transform, "");
 		capturingText = B.UIText("CapturingText", marker.transform, "CAPTURING").gameObject;
 		capturingText.SetActive(false);
-	}
-
-	/// <summary>A car: the AI driver, a body renderer ("Body") and a solid box on a kinematic body.</summary>
-	static CarAIControlLighto Vehicle(Transform parent, string name, Vector3 local, Vector3 facing, float speed)
-	{
-		GameObject go = B.Obj(name, parent, local);
-		Vector3 dir = facing - local;
-		dir.y = 0;
-		go.transform.rotation = Quaternion.LookRotation(dir.normalized);
-		B.Box(go, new Vector3(2, 1.5f, 4.5f)).center = new Vector3(0, 0.75f, 0);
-		Rigidbody rb = go.AddComponent<Rigidbody>();
-		rb.isKinematic = true;
-		rb.useGravity = false;
-		B.Obj<MeshRenderer>("Body", go.transform, Vector3.zero);
-		CarAIControlLighto ai = go.AddComponent<CarAIControlLighto>();
-		ai.speed = speed;
-		return ai;
-	}
-
-	static void Beacon(Transform parent)
-	{
-		GameObject beacon = B.Obj("Beacon", parent, Vector3.zero);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.Speed = 20f;
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = B.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
 	}
 }

@@ -55,15 +55,13 @@ public static class CheckpointMission
 			opening = 10f;
 		}
 
-		Vector3 pad = MissionLayout.Pad(m.Id);
-		GameObject root = global::Build.Obj("M" + m.Id + "-prefab");
-		root.transform.position = pad;
+		GameObject root = MissionParts.Root(m);
 
 		// The mission main, found by name "Mission"; checkpoint sound on it, star sound on a child.
 		GameObject mission = global::Build.Obj("Mission", root.transform, Vector3.zero);
 		global::Build.Audio(mission, 0.5f);
 		CheckMain main = mission.AddComponent<CheckMain>();
-		main.audioStar = global::Build.Audio(global::Build.Obj("AudioStar", mission.transform, Vector3.zero), 0.5f);
+		main.audioStar = global::Build.Sound("AudioStar", mission.transform, 0.5f);
 
 		GameObject course = global::Build.Obj("Checkpoints", root.transform, Vector3.zero);
 		CheckWarn previous = null;
@@ -77,14 +75,10 @@ public static class CheckpointMission
 
 		// Stars: CheckStar reads CheckMain on its parent, so they hang from "Mission".
 		for (int i = 0; i < stars.Length; i++)
-		{
-			GameObject star = global::Build.Obj("Star" + (i + 1), mission.transform, stars[i]);
-			star.AddComponent<MeshRenderer>();
-			global::Build.Box(star, new Vector3(6, 6, 6), true);
-			star.AddComponent<CheckStar>();
-		}
+			MissionParts.Star<CheckStar>(mission.transform, "Star" + (i + 1), stars[i]);
 
-		BuildEndPad(root.transform, end);
+		// The landing pad: off until the course is done.
+		MissionParts.EndPad(root.transform, end, false);
 		return root;
 	}
 
@@ -123,18 +117,5 @@ public static class CheckpointMission
 		GameObject side = global::Build.Obj(name, ring, local);
 		global::Build.Box(side, size, true);
 		side.AddComponent<ConeTouched>();
-	}
-
-	/// <summary>The landing pad: EndMission blinking (Clignote, off until the course is done), a trigger the copter lands in.</summary>
-	static void BuildEndPad(Transform root, Vector3 local)
-	{
-		GameObject end = global::Build.Obj("EndMission", root, local);
-		end.AddComponent<MeshRenderer>();
-		BoxCollider box = global::Build.Box(end, new Vector3(14, 6, 14), true);
-		box.center = new Vector3(0, 3, 0);
-		Clignote blink = end.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = false;
-		end.AddComponent<EndMission>();
 	}
 }

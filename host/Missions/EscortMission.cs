@@ -24,14 +24,12 @@ public static class EscortMission
 		Vector3 finish = new Vector3(250, height, 250);
 		Vector3 end = new Vector3(356, 0, 144);
 
-		Vector3 pad = MissionLayout.Pad(m.Id);
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = pad;
+		GameObject root = MissionParts.Root(m);
 
 		// The vehicle to follow (FollowCar.aiCar), with the beacon the HUD arrow points at.
-		CarAIControlLighto ai = Vehicle(root.transform, copter ? "PoliceCopter" : "EscortedCar", start, finish, speed,
-			copter ? new Vector3(3, 2.5f, 9) : new Vector3(2, 1.5f, 4.5f));
-		Beacon(ai.transform);
+		CarAIControlLighto ai = MissionParts.Vehicle(root.transform, copter ? "PoliceCopter" : "EscortedCar", start, finish, speed,
+			copter ? new Vector3(3, 2.5f, 9) : MissionParts.CarSize);
+		MissionParts.Beacon(ai.transform, Vector3.zero, 20f);
 
 		// Where it drives to: a point just past the finish trigger's centre.
 		Transform target = B.Obj("FinishTarget", root.transform, finish).transform;
@@ -47,8 +45,8 @@ public static class EscortMission
 		// The police car that trails the escorted car (missions 3 and 12).
 		if (!copter)
 		{
-			CarAIControlLighto police = Vehicle(root.transform, "PoliceCar", new Vector3(0, 0, 8), finish, speed,
-				new Vector3(2, 1.5f, 4.5f));
+			CarAIControlLighto police = MissionParts.Vehicle(root.transform, "PoliceCar", new Vector3(0, 0, 8), finish, speed,
+				MissionParts.CarSize);
 			followAICar follow = police.gameObject.AddComponent<followAICar>();
 			follow.targetAi = ai;
 			follow.aicontrol = police;
@@ -65,13 +63,7 @@ public static class EscortMission
 		finishEscort.mission = main;
 
 		// The landing pad: live from the start (FollowCar never arms or disarms its Clignote).
-		GameObject endGo = B.Obj("EndMission", root.transform, end);
-		endGo.AddComponent<MeshRenderer>();
-		B.Box(endGo, new Vector3(14, 6, 14), true).center = new Vector3(0, 3, 0);
-		Clignote blink = endGo.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = true;
-		endGo.AddComponent<EndMission>();
+		MissionParts.EndPad(root.transform, end, true);
 
 		return root;
 	}
@@ -81,35 +73,5 @@ public static class EscortMission
 		Vector3 d = to - from;
 		d.y = 0;
 		return d.normalized;
-	}
-
-	/// <summary>A vehicle: the AI driver, a body renderer and a solid box on a kinematic body (triggers need a Rigidbody on one side).</summary>
-	static CarAIControlLighto Vehicle(Transform parent, string name, Vector3 local, Vector3 facing, float speed, Vector3 size)
-	{
-		GameObject go = B.Obj(name, parent, local);
-		go.transform.rotation = Quaternion.LookRotation(Direction(local, facing));
-		B.Box(go, size).center = new Vector3(0, size.y * 0.5f, 0);
-		Rigidbody rb = go.AddComponent<Rigidbody>();
-		rb.isKinematic = true;
-		rb.useGravity = false;
-		B.Obj<MeshRenderer>("Body", go.transform, Vector3.zero);
-		CarAIControlLighto ai = go.AddComponent<CarAIControlLighto>();
-		ai.speed = speed;
-		return ai;
-	}
-
-	static void Beacon(Transform parent)
-	{
-		GameObject beacon = B.Obj("Beacon", parent, Vector3.zero);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.Speed = 20f;
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = B.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
 	}
 }

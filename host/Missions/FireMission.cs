@@ -31,20 +31,18 @@ public static class FireMission
 		Vector3 fireCentre = Vector3.zero;
 		foreach (Vector3 f in fires) fireCentre += f / fires.Length;
 
-		Vector3 pad = MissionLayout.Pad(m.Id);
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = pad;
+		GameObject root = MissionParts.Root(m);
 
 		// The mission main, found by name "Mission"; its AudioSource is the star and fire-out sound.
 		GameObject mission = B.Obj("Mission", root.transform, Vector3.zero);
 		B.Audio(mission, 0.5f);
 		CanadairMain main = mission.AddComponent<CanadairMain>();
 		main.isCarAccident = accident;
-		main.audioOk = B.Audio(B.Obj("AudioOk", mission.transform, Vector3.zero), 1f);
-		main.audioWaterfall = B.Audio(B.Obj("AudioWaterfall", mission.transform, Vector3.zero), 3f, true);
+		main.audioOk = B.Sound("AudioOk", mission.transform, 1f);
+		main.audioWaterfall = B.Sound("AudioWaterfall", mission.transform, 3f, true);
 		main.JaugeWater = Tex("JaugeWater");
 		main.JaugeFill = Tex("JaugeFill");
-		main.CameraFirstPos = Point("CameraFirstPos", mission.transform, fireCentre + new Vector3(50, 30, -70), fires[0]);
+		main.CameraFirstPos = MissionParts.Point("CameraFirstPos", mission.transform, fireCentre + new Vector3(50, 30, -70), fires[0]);
 
 		// The fires (CanadairFire reads CanadairMain on its parent's parent), found through "AllFire".
 		GameObject allFire = B.Obj("AllFire", mission.transform, Vector3.zero);
@@ -78,12 +76,7 @@ public static class FireMission
 
 		// Stars (CanadairStar reads CanadairMain on its parent): on the way to the lake, and between lake and fire.
 		for (int i = 0; i < stars.Length; i++)
-		{
-			GameObject star = B.Obj("Star" + (i + 1), mission.transform, stars[i]);
-			star.AddComponent<MeshRenderer>();
-			B.Box(star, new Vector3(6, 6, 6), true);
-			star.AddComponent<CanadairStar>();
-		}
+			MissionParts.Star<CanadairStar>(mission.transform, "Star" + (i + 1), stars[i]);
 
 		// The bucket rig, laid out under the copter at its spawn (pad + 0.9 m up; PlayerLadder 0.9 m
 		// below and 0.5 m ahead of the copter's origin). The top joint is kinematic, moved by Bucket;
@@ -109,16 +102,10 @@ public static class FireMission
 		main.WaterFall = fall;
 
 		// The beacon over the fires (hidden during the intro and once all are out).
-		main.myBeacon = Beacon(root.transform, fireCentre);
+		main.myBeacon = MissionParts.Beacon(root.transform, fireCentre, 20f);
 
 		// The landing pad: EndMission blinking once the fires are out (CanadairMain arms it).
-		GameObject endGo = B.Obj("EndMission", root.transform, end);
-		endGo.AddComponent<MeshRenderer>();
-		B.Box(endGo, new Vector3(14, 6, 14), true).center = new Vector3(0, 3, 0);
-		Clignote blink = endGo.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = false;
-		endGo.AddComponent<EndMission>();
+		MissionParts.EndPad(root.transform, end, false);
 
 		return root;
 	}
@@ -128,29 +115,5 @@ public static class FireMission
 		Texture2D t = B.Blank();
 		t.name = name;
 		return t;
-	}
-
-	static Transform Point(string name, Transform parent, Vector3 local, Vector3 lookAt)
-	{
-		GameObject go = B.Obj(name, parent, local);
-		Vector3 dir = lookAt - local;
-		if (dir.sqrMagnitude > 0.01f) go.transform.rotation = Quaternion.LookRotation(dir);
-		return go.transform;
-	}
-
-	static GameObject Beacon(Transform parent, Vector3 local)
-	{
-		GameObject beacon = B.Obj("Beacon", parent, local);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.Speed = 20f;
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = B.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
-		return beacon;
 	}
 }

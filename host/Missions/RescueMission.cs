@@ -17,9 +17,7 @@ public static class RescueMission
 		Vector3 end = new Vector3(-40, 0, 0);
 		Vector3 way = (man + end) * 0.5f;	// half way back
 
-		Vector3 pad = MissionLayout.Pad(m.Id);
-		GameObject root = global::Build.Obj("M" + m.Id + "-prefab");
-		root.transform.position = pad;
+		GameObject root = MissionParts.Root(m);
 
 		GameObject mission = global::Build.Obj("Mission", root.transform, Vector3.zero);
 		global::Build.Audio(mission, 0.5f);		// star sound (RescueHeli.getStar)
@@ -40,7 +38,7 @@ public static class RescueMission
 		GameObject body = global::Build.Obj("Body", person.transform, Vector3.zero);
 		body.AddComponent<SkinnedMeshRenderer>();
 		brain.HidePerso = body;
-		brain.audioDeath = global::Build.Audio(global::Build.Obj("DeathSound", person.transform, Vector3.zero), 1f);
+		brain.audioDeath = global::Build.Sound("DeathSound", person.transform, 1f);
 		// A copter touching them hurts them: trigger the size of a person, removed when they walk to the ladder.
 		global::Build.Box(person, new Vector3(1, 2, 1), true).center = new Vector3(0, 1, 0);
 		main.myMan = brain;
@@ -71,26 +69,17 @@ public static class RescueMission
 		main.myLadder = winch;
 
 		// Beacon: at the person first, then at the landing pad.
-		GameObject beacon = global::Build.Obj("Beacon", root.transform, man);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = global::Build.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
-		main.Beacon = beacon.transform;
+		main.Beacon = MissionParts.Beacon(root.transform, man).transform;
 		main.Beacon1pos = Point("Beacon1pos", mission.transform, man, man);
 		main.Beacon2pos = Point("Beacon2pos", mission.transform, end, end);
 		main.Beacon2bpos = Point("Beacon2bpos", mission.transform, end, end);
 
 		// Stars (RescueHeliStar reads RescueHeli on its parent): one on the way out, one on the way back.
-		Star(mission.transform, "Star1", new Vector3(0, 12, 75) + new Vector3(man.x * 0.5f, 0, 0));
-		main.Star2 = Star(mission.transform, "Star2", way + new Vector3(0, 10, 0));
+		MissionParts.Star<RescueHeliStar>(mission.transform, "Star1", new Vector3(0, 12, 75) + new Vector3(man.x * 0.5f, 0, 0));
+		main.Star2 = MissionParts.Star<RescueHeliStar>(mission.transform, "Star2", way + new Vector3(0, 10, 0)).gameObject;
 
-		EndPad(root.transform, end);
+		// The landing pad: off until the person is aboard.
+		MissionParts.EndPad(root.transform, end, false);
 
 		if (m.Id == 2)
 		{
@@ -123,26 +112,5 @@ public static class RescueMission
 		dir.y = 0;
 		if (dir.sqrMagnitude > 0.01f) go.transform.rotation = Quaternion.LookRotation(dir);
 		return go.transform;
-	}
-
-	static GameObject Star(Transform mission, string name, Vector3 local)
-	{
-		GameObject star = global::Build.Obj(name, mission, local);
-		star.AddComponent<MeshRenderer>();
-		global::Build.Box(star, new Vector3(6, 6, 6), true);
-		star.AddComponent<RescueHeliStar>();
-		return star;
-	}
-
-	/// <summary>The landing pad: EndMission blinking (Clignote, off until the person is aboard), a trigger the copter lands in.</summary>
-	static void EndPad(Transform root, Vector3 local)
-	{
-		GameObject end = global::Build.Obj("EndMission", root, local);
-		end.AddComponent<MeshRenderer>();
-		global::Build.Box(end, new Vector3(14, 6, 14), true).center = new Vector3(0, 3, 0);
-		Clignote blink = end.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = false;
-		end.AddComponent<EndMission>();
 	}
 }

@@ -20,14 +20,13 @@ public static class TankMission
 		Vector3 escape = fast ? new Vector3(480, 0, -250) : new Vector3(-560, 0, 350);
 		Vector3 end = new Vector3(40, 0, 0);
 
-		GameObject root = B.Obj("M" + m.Id + "-prefab");
-		root.transform.position = MissionLayout.Pad(m.Id);
+		GameObject root = MissionParts.Root(m);
 		Transform r = root.transform;
 
 		GameObject mission = B.Obj("Mission", r, Vector3.zero);
 		B.Audio(mission, 2f);		// music of isOUT
 		NoEscapeRocket main = mission.AddComponent<NoEscapeRocket>();
-		main.audioOk = B.Audio(B.Obj("AudioOk", mission.transform, Vector3.zero), 1f);
+		main.audioOk = B.Sound("AudioOk", mission.transform, 1f);
 		main.autoRocketDist = 120f;		// camera to tank distance under which rockets lock on
 
 		// Where the tank runs to.
@@ -53,16 +52,7 @@ public static class TankMission
 		main.DestroyFire = fire;
 
 		// The beacon rides on the tank: NoEscapeRocket measures the distance to it, Write points the radar at it.
-		GameObject beacon = B.Obj("Beacon", tank.transform, Vector3.zero);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = B.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
+		MissionParts.Beacon(tank.transform, Vector3.zero);
 
 		// The targeting HUD.
 		GameObject hud = B.Obj("TargetCanvas", r, Vector3.zero);
@@ -84,13 +74,7 @@ public static class TankMission
 		weapons.rocketPrefab = Engine.BuildAsset(BuildRocket);
 		main.myRockets = weapons;
 
-		GameObject endGo = B.Obj("EndMission", r, end);
-		endGo.AddComponent<MeshRenderer>();
-		B.Box(endGo, new Vector3(14, 6, 14), true).center = new Vector3(0, 3, 0);
-		Clignote blink = endGo.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = false;
-		endGo.AddComponent<EndMission>();
+		MissionParts.EndPad(r, end, false);
 		return root;
 	}
 
@@ -108,14 +92,7 @@ public static class TankMission
 		Rocket script = rocket.AddComponent<Rocket>();
 		script.VitesseChercheuseX = 1.5f;
 		script.VitesseChercheuseY = 1.5f;
-		script.rocketExplosion = Engine.BuildAsset(() =>
-		{
-			GameObject fx = B.Obj("RocketExplosion");
-			fx.AddComponent<ParticleSystem>();
-			B.Audio(fx, 1.5f);
-			fx.AddComponent<DestroyTime>().timeDestroy = 3f;
-			return fx;
-		}).transform;
+		script.rocketExplosion = Engine.BuildAsset(() => B.Effect("RocketExplosion", 1.5f)).transform;
 		return rocket;
 	}
 }

@@ -16,14 +16,12 @@ public static class TempestMission
 		Vector3 top = hill + Vector3.up * hillHeight;
 		Vector3 end = new Vector3(-40, 0, 0);
 
-		Vector3 pad = MissionLayout.Pad(m.Id);
-		GameObject root = global::Build.Obj("M" + m.Id + "-prefab");
-		root.transform.position = pad;
+		GameObject root = MissionParts.Root(m);
 
 		GameObject mission = global::Build.Obj("Mission", root.transform, Vector3.zero);
 		global::Build.Audio(mission, 0.5f);		// star sound (TempestMain.getStar)
 		TempestMain main = mission.AddComponent<TempestMain>();
-		main.audioOk = global::Build.Audio(global::Build.Obj("AudioOk", mission.transform, Vector3.zero), 1f);
+		main.audioOk = global::Build.Sound("AudioOk", mission.transform, 1f);
 		main.skyTempest = new Material();
 		main.skyOrigin = new Material();
 
@@ -46,52 +44,19 @@ public static class TempestMission
 		global::Build.Box(zone, new Vector3(40, 14, 40), true);
 		zone.AddComponent<TempestSlowmode>();
 
-		main.CameraFirstPos = Point("CameraFirstPos", mission.transform, top + new Vector3(25, 10, -30), top);
+		main.CameraFirstPos = MissionParts.Point("CameraFirstPos", mission.transform, top + new Vector3(25, 10, -30), top);
 
 		// Beacon: on the hill first, then at the landing pad (beaconPos2).
-		GameObject beacon = global::Build.Obj("Beacon", root.transform, hill);
-		Beacon rings = beacon.AddComponent<Beacon>();
-		rings.minY = 0f;
-		rings.maxY = 100f;
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject ring = global::Build.Obj("BeaconRing" + (i + 1), beacon.transform, new Vector3(0, i * 25f, 0));
-			ring.AddComponent<MeshRenderer>();
-			ring.AddComponent<BeaconRing>();
-		}
-		main.myBeacon = beacon;
-		main.beaconPos2 = Point("BeaconPos2", mission.transform, end, end);
+		main.myBeacon = MissionParts.Beacon(root.transform, hill);
+		main.beaconPos2 = MissionParts.Point("BeaconPos2", mission.transform, end, end);
 
 		// Stars (TempestStar reads TempestMain on its parent): one on the way, one shown after the intro,
 		// high in front of the hill (taking it means climbing above the hilltop before going on).
-		Star(mission.transform, "Star1", new Vector3(0, 18, 70));
-		main.Star2 = Star(mission.transform, "Star2", new Vector3(15, hillHeight + 15, 100));
+		MissionParts.Star<TempestStar>(mission.transform, "Star1", new Vector3(0, 18, 70));
+		main.Star2 = MissionParts.Star<TempestStar>(mission.transform, "Star2", new Vector3(15, hillHeight + 15, 100)).gameObject;
 
-		GameObject endGo = global::Build.Obj("EndMission", root.transform, end);
-		endGo.AddComponent<MeshRenderer>();
-		global::Build.Box(endGo, new Vector3(14, 6, 14), true).center = new Vector3(0, 3, 0);
-		Clignote blink = endGo.AddComponent<Clignote>();
-		blink.colorWarn = new Color(1f, 0.55f, 0f);
-		blink.isWarning = false;	// until the cylinders are aboard
-		endGo.AddComponent<EndMission>();
+		MissionParts.EndPad(root.transform, end, false);	// off until the cylinders are aboard
 
 		return root;
-	}
-
-	static Transform Point(string name, Transform parent, Vector3 local, Vector3 lookAt)
-	{
-		GameObject go = global::Build.Obj(name, parent, local);
-		Vector3 dir = lookAt - local;
-		if (dir.sqrMagnitude > 0.01f) go.transform.rotation = Quaternion.LookRotation(dir);
-		return go.transform;
-	}
-
-	static GameObject Star(Transform mission, string name, Vector3 local)
-	{
-		GameObject star = global::Build.Obj(name, mission, local);
-		star.AddComponent<MeshRenderer>();
-		global::Build.Box(star, new Vector3(6, 6, 6), true);
-		star.AddComponent<TempestStar>();
-		return star;
 	}
 }
