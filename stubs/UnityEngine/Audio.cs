@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class AudioListener : Behaviour
 	{
 		public static bool pause { get; set; }
-		public static float volume { get; set; } = 1f;
 	}
 
 	public class AudioSource : Behaviour
@@ -19,8 +18,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public float panLevel = 1f;
-		public bool mute;
-		public bool playOnAwake = true;
 
 		bool playing, paused;
 		float offset;      // clip position when (re)started, or while stopped/paused
@@ -79,13 +76,6 @@ namespace UnityEngine
 			offset = time;
 			playing = false;
 			paused = true;
-		}
-		public void UnPause()
-		{
-			if (!paused) return;
-			paused = false;
-			playing = true;
-			startReal = Engine.RealTime;
 		}
 	}
 }

@@ -215,10 +215,6 @@ namespace UnityEngine
 		{
 			invokes.RemoveAll(i => i.target == (Object)target && (method == null || i.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Any(i => i.target == (Object)target && i.method == method);
-		}
 		static void RunInvokes()
 		{
 			foreach (PendingInvoke inv in invokes.OrderBy(i => i.due).ToArray())

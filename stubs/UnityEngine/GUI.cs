@@ -4,19 +4,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleToFit = 2 }
 
 	public class GUIContent
 	{
 		public string text;
-		public GUIContent() { text = ""; }
 		public GUIContent(string text) { this.text = text; }
 	}
 
 	public class GUIStyleState
 	{
 		public Color textColor = Color.black;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
@@ -49,9 +47,7 @@ namespace UnityEngine
 			if (!styles.TryGetValue(styleName, out GUIStyle s)) styles[styleName] = s = new GUIStyle { name = styleName };
 			return s;
 		}
-		public GUIStyle label { get { return GetStyle("label"); } set { styles["label"] = value; } }
 		public GUIStyle button { get { return GetStyle("button"); } set { styles["button"] = value; } }
-		public GUIStyle box { get { return GetStyle("box"); } set { styles["box"] = value; } }
 	}
 
 	public static class GUI
@@ -73,11 +69,8 @@ namespace UnityEngine
 
 		static void Record(string text) { if (!string.IsNullOrEmpty(text)) current.Add(text); }
 
-		public static void Label(Rect position, string text) { Record(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record(text); }
-		public static void Label(Rect position, Texture image) { }
 		public static void Box(Rect position, string text) { Record(text); }
-		public static void Box(Rect position, string text, GUIStyle style) { Record(text); }
 
 		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style)
@@ -105,18 +98,12 @@ namespace UnityEngine
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-
-		public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(new Vector2(screenPosition.x, screenPosition.y)); }
 	}
 
 	// Only compiles: nothing in the game starts a request.
-	public class WWW : IDisposable
+	public class WWW
 	{
-		public readonly string url;
-		public WWW(string url) { this.url = url; }
 		public string text { get { return ""; } }
 		public string error { get { return "WWW is not available"; } }
-		public bool isDone { get { return true; } }
-		public void Dispose() { }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: renderers, materials, textures, camera, lights, particles, animation, quality (state only; real PNG encoding and camera projection).
+// Stand-in for the Unity engine: renderers, materials, textures, camera, lights, particles, animation, quality (state only; real PNG encoding).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,9 +7,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0, Forward = 1, DeferredLighting = 2 }
-	public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
+	public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
+	public enum RenderingPath { UsePlayerSettings = -1, Forward = 1 }
+	public enum AnisotropicFiltering { Disable, Enable }
 
 	public class Material : Object
 	{
@@ -52,8 +52,6 @@ namespace UnityEngine
 			shared = shared.Select(m => m == null ? new Material() : new Material(m)).ToArray();
 			instanced = true;
 		}
-		public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { SetFirst(value); instanced = false; } }
-		public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { shared = (Material[])value.Clone(); instanced = false; } }
 		public Material material
 		{
 			get { Instance(); if (shared.Length == 0) shared = new[] { new Material() }; return shared[0]; }
@@ -75,11 +73,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
@@ -95,8 +89,6 @@ namespace UnityEngine
 			this.format = format;
 			pixels = new Color[w * h];
 		}
-		public override int width { get { return w; } set { } }
-		public override int height { get { return h; } set { } }
 
 		// Row 0 is the bottom row, as in Unity. Writes outside the texture are ignored, reads clamp.
 		public void SetPixel(int x, int y, Color color)
@@ -107,8 +99,6 @@ namespace UnityEngine
 		{
 			return pixels[Math.Clamp(y, 0, h - 1) * w + Math.Clamp(x, 0, w - 1)];
 		}
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { if (colors.Length == pixels.Length) pixels = (Color[])colors.Clone(); }
 		public void Apply() { }
 
 		public byte[] EncodeToPNG()
@@ -175,10 +165,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float depth;
 		public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
 		float[] cullDistances = new float[32];
 
@@ -201,24 +188,11 @@ namespace UnityEngine
 				return null;
 			}
 		}
-
-		// Perspective projection to pixels (origin bottom-left); z is the distance in front of the camera.
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float tanHalf = (float)Math.Tan(fieldOfView * 0.5f * Math.PI / 180.0);
-			float aspect = Screen.height > 0 ? (float)Screen.width / Screen.height : 1f;
-			float z = Math.Abs(p.z) < 1e-6f ? 1e-6f : p.z;
-			float nx = p.x / (z * tanHalf * aspect);
-			float ny = p.y / (z * tanHalf);
-			return new Vector3((nx * 0.5f + 0.5f) * Screen.width, (ny * 0.5f + 0.5f) * Screen.height, p.z);
-		}
 	}
 
 	public class Light : Behaviour
 	{
 		public float intensity = 1f;
-		public Color color = Color.white;
 	}
 
 	public class LensFlare : Behaviour
@@ -238,9 +212,6 @@ namespace UnityEngine
 	{
 		public bool enableEmission = true;
 		public float emissionRate = 10f;
-		public bool isPlaying { get; private set; } = true;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class TextMesh : Component
@@ -266,7 +237,6 @@ namespace UnityEngine
 
 	public static class RenderSettings
 	{
-		public static bool fog { get; set; }
 		public static Color fogColor { get; set; } = Color.gray;
 		public static float fogDensity { get; set; } = 0.01f;
 		public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
@@ -277,14 +247,12 @@ namespace UnityEngine
 		public string name;
 		public float speed = 1f;
 		public float time;
-		public float length = 1f;
 	}
 
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string clip { get; set; }   // name of the clip last played
-		public bool isPlaying { get { return clip != null && enabled; } }
 
 		public AnimationState this[string name]
 		{
@@ -297,7 +265,6 @@ namespace UnityEngine
 		public bool Play(string animation) { clip = animation; this[animation].time = 0f; return true; }
 		public void CrossFade(string animation) { CrossFade(animation, 0.3f); }
 		public void CrossFade(string animation, float fadeLength) { clip = animation; }
-		public bool IsPlaying(string name) { return isPlaying && clip == name; }
 	}
 
 	public class Animator : Behaviour

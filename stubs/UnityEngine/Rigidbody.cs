@@ -6,14 +6,14 @@ namespace UnityEngine
 	[System.Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
+		FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
 		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezeRotation = 112, FreezeAll = 126
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { Interpolate = 1 }
 
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+	public enum CollisionDetectionMode { }
 
 	public class Rigidbody : Component
 	{
@@ -26,13 +26,9 @@ namespace UnityEngine
 		public bool isKinematic { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 		public RigidbodyInterpolation interpolation { get; set; }
-		public CollisionDetectionMode collisionDetectionMode { get; set; }
 
 		// Pending changes applied at the next step: accelerations (times dt) and direct velocity changes.
 		Vector3 accel, deltaV, angAccel, deltaW;
-
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
@@ -58,11 +54,6 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
 		{
 			Add(torque, mode, ref angAccel, ref deltaW);
-		}
-
-		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force)
-		{
-			AddTorque(new Vector3(x, y, z), mode);
 		}
 
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force)

@@ -7,10 +7,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { Escape = 1 }
 	public enum RuntimePlatform { LinuxPlayer, Android }
-	public enum ThreadPriority { Low, BelowNormal, Normal, High }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum ThreadPriority { Low }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float realtimeSinceStartup { get { return Engine.RealTime; } }
 		public static int frameCount { get; internal set; }
 	}
 

@@ -6,8 +6,6 @@ namespace UnityEngine.UI
 {
 	public class Graphic : MonoBehaviour
 	{
-		public Color color = Color.white;
-
 		// Unity UI objects carry a RectTransform; one replaces a plain Transform on first use.
 		public RectTransform rectTransform
 		{
@@ -26,10 +24,7 @@ namespace UnityEngine.UI
 		public float fillAmount = 1f;
 	}
 
-	public class Selectable : MonoBehaviour
-	{
-		public bool interactable = true;
-	}
+	public class Selectable : MonoBehaviour { }
 
 	public class Button : Selectable { }
 
