@@ -19,7 +19,7 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public float panLevel = 1f;
 
-		bool playing, paused;
+		bool playing;
 		float offset;      // clip position when (re)started, or while stopped/paused
 		float startReal;   // Engine.RealTime at which playback (re)started
 
@@ -65,17 +65,15 @@ namespace UnityEngine
 			if (clip == null) return;
 			if (isPlaying) offset = 0f;
 			playing = true;
-			paused = false;
 			startReal = Engine.RealTime + Mathf.Max(0f, delay);
 		}
 		public void PlayOneShot(AudioClip clip) { }
-		public void Stop() { playing = paused = false; offset = 0f; }
+		public void Stop() { playing = false; offset = 0f; }
 		public void Pause()
 		{
 			if (!isPlaying) return;
 			offset = time;
 			playing = false;
-			paused = true;
 		}
 	}
 }
