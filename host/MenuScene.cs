@@ -12,12 +12,12 @@ public static class MenuScene
 		cam.tag = "MainCamera";
 		cam.gameObject.AddComponent<AudioListener>();
 
-		// The helicopter shown turning on the menu; Menu46 finds it as "Player" and hides it off the main panel.
+		// The three helicopters of the garage; RotateYMenu turns the chosen one, Menu46 finds them as "Player" and hides them off the main panel.
 		GameObject player = B.Obj("Player");
-		player.AddComponent<MeshRenderer>().material = new Material { name = "HeliMenu" };
 		var turn = player.AddComponent<RotateYMenu>();
-		turn.Car1 = turn.Car2 = turn.Car3 = player.transform;
-		turn.SetCarActive(0);   // what the scene's event wiring does: RotateYMenu turns nothing until a car is set
+		turn.Car1 = MenuHeli("Heli1", player.transform);
+		turn.Car2 = MenuHeli("Heli2", player.transform);
+		turn.Car3 = MenuHeli("Heli3", player.transform);
 
 		GUITexture adImage = B.GuiTex("IASAdImage");
 		B.Audio(B.Obj("ClicButton"), 0.2f);
@@ -106,6 +106,13 @@ public static class MenuScene
 
 		menu.uiAds = Panel("AdsPanel", m);
 		B.UIText("AdsText", menu.uiAds.transform, "Advertisement");
+	}
+
+	static Transform MenuHeli(string name, Transform parent)
+	{
+		GameObject heli = B.Obj(name, parent);
+		heli.AddComponent<MeshRenderer>().material = new Material { name = name + "Body" };
+		return heli.transform;
 	}
 
 	static GameObject Panel(string name, Transform parent)

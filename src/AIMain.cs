@@ -1,23 +1,37 @@
 /*
- * State of one AI car. CarDestroy stops it, when a rocket hits it or a magnet lifts it, and marks
- * it destroyed; ForceFinnish stops it and marks it finished. Stopping turns off its
- * CarAIControlLighto driver and halts its Rigidbody, when it has them.
+ * State of one AI car. CarDestroy stops it, when a rocket hits it or a magnet lifts it, and tells
+ * the mission main (isOUT) that the car is out; ForceFinnish stops it and marks it finished.
+ * Stopping turns off its CarAIControlLighto driver and halts its Rigidbody, when it has them.
+ * A car that collides with the Player (layer 8) is reported to the dodge mission's main.
  */
 using UnityEngine;
 
 public class AIMain : MonoBehaviour
 {
 	public bool isFinnish;
-	public bool isDestroyed;
 
 	public void CarDestroy() {
-		isDestroyed = true;
 		StopCar();
+		GameObject mission = GameObject.Find("Mission");
+		if (mission != null) {
+			mission.SendMessage("isOUT", true, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	public void ForceFinnish() {
 		isFinnish = true;
 		StopCar();
+	}
+
+	void OnCollisionEnter(Collision check) {
+		if (check.gameObject.layer != 8) {
+			return;
+		}
+		GameObject mission = GameObject.Find("Mission");
+		DodgeMain dodge = mission != null ? mission.GetComponent<DodgeMain>() : null;
+		if (dodge != null) {
+			dodge.CollisionAi(this);
+		}
 	}
 
 	private void StopCar() {

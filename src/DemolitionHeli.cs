@@ -2,7 +2,8 @@
  * Main of the demolition mission (type 30), on the Mission object. It registers with the
  * Player's PlayerMoveCopter2 so the second button fires its rockets (myRockets). Landing on the
  * end pad calls MissionOK, which grades Config.currentScore, the things blown up that the HUD
- * shows out of 5: the more, the more stars (star3, then star2 of the mission, else one star).
+ * shows out of 5 (its NoEscapeOne children that a rocket killed): the more, the more stars
+ * (star3, then star2 of the mission, else one star).
  */
 using UnityEngine;
 
@@ -19,6 +20,16 @@ public class DemolitionHeli : MonoBehaviour
 		Config.winScore = "0";
 		Config.currentScore = 0;
 		Config.currentScore2 = 0;
+	}
+
+	void Update() {
+		int exploded = 0;
+		foreach (NoEscapeOne thing in GetComponentsInChildren<NoEscapeOne>()) {
+			if (thing.isDead) {
+				exploded++;
+			}
+		}
+		Config.currentScore = exploded;
 	}
 
 	public void SecondBT() {

@@ -60,11 +60,4 @@ public class GuiPadXY : MonoBehaviour {
 		position.x = Mathf.Clamp((touch.position.x - guiCenter.x) / touchZoneWDiv2, -1f, 1f);
 		position.y = Mathf.Clamp((touch.position.y - guiCenter.y) / touchZoneHDiv2, -1f, 1f);
 	}
-
-	public void setActive(bool b) {
-		isActive = b;
-		if (!b) {
-			ResetPad();
-		}
-	}
 }

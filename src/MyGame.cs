@@ -39,6 +39,7 @@ public class MyGame : MonoBehaviour
 				Config.showIntro = false;
 			
 				Config.winNbStar = 0;
+				Config.MissionStep = 0;
 				
 				Config.PauseBecauseInterstitial = false;
 				

@@ -166,6 +166,7 @@ public partial class PauseGui : UnityEngine.MonoBehaviour {
             UnityEngine.PlayerPrefs.Save();
             this.textQuality.text = "Quality : Normal";
         }
+        ((LimitRenderDistance)UnityEngine.GameObject.Find("Main Camera").GetComponent(typeof(LimitRenderDistance))).ChangeValue();
     }
 
     public void askForPause() {

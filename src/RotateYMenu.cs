@@ -17,6 +17,7 @@ public class RotateYMenu : MonoBehaviour
 
 
 		rotation = new Vector3(0,rotationSpeedInit,0);
+		SetCarActive(Config.CAR - 1);
 	}
 	
 	void Update ()

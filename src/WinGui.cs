@@ -55,8 +55,8 @@ public class WinGui : MonoBehaviour {
 	private void ShowWinDialog() {
 		GetComponentInParent<ManageDialog>().showWin(true);
 
-		myWrite.ecrireMission("Mission  Completed !", 0);
 		myWrite.hasFailedExplication = false;
+		myWrite.ecrireMission("Mission  Completed !", 0);
 		
 		int mred = PlayerPrefs.GetInt("mission_"+Config.currentMISSION.Id.ToString(),0);
 		if (Config.winNbStar>mred) {

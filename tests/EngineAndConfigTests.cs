@@ -3,31 +3,14 @@ using Xunit;
 
 public class EngineAndConfigTests : GameTest
 {
+	// Config is the start of the program: the 20 missions, and the saved ad provider (the other saved settings are read back by their jobs' tests).
 	[Fact]
-	public void ConfigStartsWithTheMissionsAndReadsBackTheSavedSettings()
+	public void ConfigStartsWithTheMissionsAndReadsBackTheAdProvider()
 	{
-		Assert.Equal(20, Config.AllMissions.Count);
 		Assert.Equal(Enumerable(1, 20), Config.AllMissions.ConvertAll(m => m.Id));
 
-		PlayerPrefs.SetInt("stars", 17);
-		PlayerPrefs.SetInt("car", 2);
-		PlayerPrefs.SetFloat("color-r", 0.5f);
-		PlayerPrefs.SetFloat("color-g", 0.25f);
-		PlayerPrefs.SetFloat("color-b", 0f);
-		PlayerPrefs.SetInt("lefthand", 1);
-		PlayerPrefs.SetInt("muteall", 1);
-		PlayerPrefs.SetInt("pad", 2);
-		PlayerPrefs.SetInt("quality", -1);
 		PlayerPrefs.SetInt("pubprovider", 1);
 		Config.Load();
-
-		Assert.Equal(17, Config.STARS);
-		Assert.Equal(2, Config.CAR);
-		Assert.Equal(new Color(0.5f, 0.25f, 0f), Config.COLORCAR);
-		Assert.True(Config.leftHand);
-		Assert.True(Config.muteAll);
-		Assert.Equal(2, Config.PadMode);
-		Assert.Equal(-1, Config.Quality);
 		Assert.Equal(1, Config.PubProvider);
 		Assert.Equal(20, Config.AllMissions.Count);
 	}

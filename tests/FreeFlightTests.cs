@@ -1,4 +1,4 @@
-// FreeFlight scene jobs 7-14 (issue 5), played through the game's own classes as the host builds them.
+// FreeFlight scene jobs 7-14, played through the game's own classes as the host builds them.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -447,13 +447,19 @@ public class FreeFlightTests : GameTest
 		Assert.Equal(objects, Config.ObjectDistance);
 		Assert.Equal(farPlane, Camera.main.farClipPlane);
 		Assert.Equal(pixelError, Find<Terrain>("Ground").heightmapPixelError);
+		Assert.Equal(new[] { props, water }, Cull());
 
 		Restart();
 		Assert.Equal(objects, Config.ObjectDistance);
 		Assert.Equal(farPlane, Camera.main.farClipPlane);
+		Assert.Equal(new[] { props, water }, Cull());
+	}
+
+	// The cull distances of the layers TransparentFX (1) and Water (4).
+	static float[] Cull()
+	{
 		float[] cull = Camera.main.layerCullDistances;
-		Assert.Equal(props, cull[1]);    // TransparentFX
-		Assert.Equal(water, cull[4]);    // Water
+		return new[] { cull[1], cull[4] };
 	}
 
 	// Job 13

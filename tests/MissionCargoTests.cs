@@ -1,4 +1,4 @@
-// Jobs 21, 22, 24, 25 (issue 6): cow rescue (8, 20), cargo drop (13), hijacked tank (10, 17) and boat landing (11),
+// Jobs 21, 22, 24, 25: cow rescue (8, 20), cargo drop (13), hijacked tank (10, 17) and boat landing (11),
 // played in FreeFlight with the host's mission prefabs; the Player is placed where the flight would take it, the
 // game's triggers, mission mains, ManageMission and WinGui do the rest.
 using System.Linq;

@@ -16,10 +16,9 @@ public class MissionCourseTests : MissionTest
 		return d;
 	}
 
-	// Job 16, tutorial (type 33): stars collected give the stars, 1 + one a star.
+	// Job 16, tutorial (type 33): stars collected give the stars, 1 + one a star (one star taken: the win-dialog test).
 	[Theory]
 	[InlineData(0, 1)]
-	[InlineData(1, 2)]
 	[InlineData(2, 3)]
 	public void TutorialCheckpointsLightInOrderThenTheBlinkingPadWinsWithTheStarsCollected(int taken, int stars)
 	{

@@ -132,6 +132,7 @@ public class MissionFlowTests : MissionTest
 		Config.Load();
 		Begin();
 		GameObject root = Launch(1);
+		Find<Write>("Main Camera").hasFailedExplication = true;   // as a lost try before this one leaves it
 		FirstInput();
 		Place(Pos(root, "Mission/Star1"));
 		foreach (string check in new[] { "Check1", "Check2", "Check3" }) Place(Pos(root, "Checkpoints/" + check));
@@ -187,7 +188,11 @@ public class MissionFlowTests : MissionTest
 		Engine.Frame(Frame);
 		if (button == "Home")
 		{
+			// Play again from the menu: free flight has no mission left, so a pad loads its mission.
 			Assert.Equal("menu", Engine.CurrentScene);
+			Load("FreeFlight");
+			Land(GameObject.Find("Pad04").transform.position, 4f);
+			Assert.True(Shown("LoadingMissionUI"));
 			return;
 		}
 		Assert.False(Shown("LostUI") || Shown("M" + id + "-prefab"));

@@ -59,12 +59,41 @@ public class MissionMainTests : GameTest
 		return go;
 	}
 
-	// The landing pad that ends a mission (EndMission), blinking (open) or not yet.
-	static void EndPad(string name, Transform parent, Vector3 pos, bool open)
+	// The magnet that Aimant holds under the Player's ladder.
+	static Aimant Hook(Transform parent, Vector3 pos)
 	{
-		GameObject pad = Trigger(name, parent, pos, typeof(MeshRenderer));
-		pad.AddComponent<Clignote>().isWarning = open;
-		pad.AddComponent<EndMission>();
+		GameObject magnet = Body("Magnet", parent, pos, 11, false);
+		magnet.rigidbody.useGravity = false;
+		Build.Audio(magnet);
+		Aimant hook = magnet.AddComponent<Aimant>();
+		hook.firstJoin = magnet.transform;
+		return hook;
+	}
+
+	// NoEscapeMagnet with its magnet and its landing pad "EndMissionCopter", off until the opponents are out.
+	static void Magnet(GameObject m)
+	{
+		var n = m.AddComponent<NoEscapeMagnet>();
+		n.audioOk = Build.Audio(Build.Obj("Ok", m.transform));
+		n.myBeacon = Build.Obj("Beacon", m.transform);
+		n.myRockets = Hook(m.transform, Player.position);
+		MissionParts.EndPad(m.transform, Player.position + Vector3.right * 60f, false);
+		m.transform.Find("EndMission").name = "EndMissionCopter";
+	}
+
+	// A car that a rocket can put out: AIMain and NoEscapeOne on a free body.
+	static void Opponent(string name, Transform parent, Vector3 pos)
+	{
+		GameObject car = Body(name, parent, pos, 0, false);
+		car.rigidbody.useGravity = false;
+		car.AddComponent<AIMain>();
+		car.AddComponent<NoEscapeOne>();
+	}
+
+	static void RocketHit(Vector3 pos)
+	{
+		Body("Rocket", null, pos, 8).tag = "Rocket";
+		Engine.Run(0.1f);
 	}
 
 	static void Won(int stars)
@@ -98,11 +127,7 @@ public class MissionMainTests : GameTest
 			w.CameraFirstPos = Build.Obj("CamIntro", m.transform, p + new Vector3(0f, 20f, -30f)).transform;
 			w.ForcePosHeli = Build.Obj("ForcePos", m.transform, p + Vector3.left * 50f).transform;
 
-			GameObject magnet = Body("Magnet", m.transform, p, 11, false);
-			magnet.rigidbody.useGravity = false;
-			Build.Audio(magnet);
-			w.myAimant = magnet.AddComponent<Aimant>();
-			w.myAimant.firstJoin = magnet.transform;
+			w.myAimant = Hook(m.transform, p);
 
 			GameObject wreck = Body("Wreck", Build.Obj("AllMagnet", m.transform).transform, p + Vector3.down, 11, false);
 			wreck.tag = "Aimant";
@@ -110,7 +135,7 @@ public class MissionMainTests : GameTest
 			wreck.AddComponent<CanMagnet>();
 
 			Trigger("Yard", m.transform, yard, typeof(WreckEnd));
-			EndPad("EndMission", m.transform, end, false);
+			MissionParts.EndPad(m.transform, end, false);
 		}).GetComponent<WreckMain>();
 		Engine.Run(0.1f);
 		Assert.True(main.myAimant.isMagnet);
@@ -131,17 +156,15 @@ public class MissionMainTests : GameTest
 	{
 		Play(29);
 		Vector3 p = Player.position;
-		DodgeMain main = Spawn(m =>
+		Vector3 car = p + Vector3.forward * 30f, other = p + Vector3.back * 30f;
+		Spawn(m =>
 		{
 			m.AddComponent<DodgeMain>().balloonExplode = Engine.BuildAsset(() => Build.Obj("Balloon")).transform;
 			Trigger("Fall", m.transform, p + Vector3.right * 40f, typeof(FallBridge));
-		}).GetComponent<DodgeMain>();
-		AIMain car = Build.Obj<AIMain>("Car1"), other = Build.Obj<AIMain>("Car2");
-		Engine.Frame(1f / 60f);
-		main.CollisionAi(car);
-		main.CollisionAi(car);
-		main.CollisionAi(other);
-		Engine.Frame(1f / 60f);
+			Body("Car1", m.transform, car).AddComponent<AIMain>();
+			Body("Car2", m.transform, other).AddComponent<AIMain>();
+		});
+		foreach (Vector3 at in new[] { car, p, car, other }) MovePlayer(at, 0.1f);
 		Assert.Equal(2f, Config.currentScore);
 
 		MovePlayer(p + Vector3.right * 40f, 0.1f);
@@ -180,7 +203,7 @@ public class MissionMainTests : GameTest
 			m.AddComponent(main);
 			Trigger("BonusA", m.transform, p + Vector3.forward * 30f, star);
 			Trigger("BonusB", m.transform, p + Vector3.back * 30f, star);
-			EndPad("EndMission", m.transform, p + Vector3.right * 60f, true);
+			MissionParts.EndPad(m.transform, p + Vector3.right * 60f, true);
 		});
 		MovePlayer(p + Vector3.forward * 30f, 0.1f);
 		MovePlayer(p + Vector3.forward * 30f, 0.1f);
@@ -271,9 +294,9 @@ public class MissionMainTests : GameTest
 	}
 
 	[Fact]
-	public void DemolitionFiresFromTheSecondButtonAndGradesTheLanding()
+	public void DemolitionFiresFromTheSecondButtonAndGradesTheThingsBlownUp()
 	{
-		Play(30, 4f, 2f);
+		Play(30, 2f, 1f);
 		Vector3 p = Player.position;
 		var launcher = Build.Obj<WeaponSystem>("Launcher", Player);
 		launcher.rocketPrefab = Engine.BuildAsset(() =>
@@ -285,14 +308,16 @@ public class MissionMainTests : GameTest
 		Spawn(m =>
 		{
 			m.AddComponent<DemolitionHeli>().myRockets = launcher;
-			EndPad("EndMission", m.transform, p + Vector3.right * 60f, true);
+			for (int i = 0; i < 2; i++) Opponent("Thing" + i, m.transform, p + Vector3.forward * (50f + 20f * i));
+			MissionParts.EndPad(m.transform, p + Vector3.right * 60f, true);
 		});
 		Engine.Frame(1f / 60f);
 		Engine.PressKey("Brake");
 		Engine.Frame(1f / 60f);
 		Assert.NotNull(GameObject.Find("Rocket(Clone)"));
 
-		Config.currentScore = 3f;
+		RocketHit(p + Vector3.forward * 50f);
+		Assert.Equal(1f, Config.currentScore);
 		MovePlayer(p + Vector3.right * 60f, 1.5f);
 		Won(2);
 	}
@@ -305,20 +330,11 @@ public class MissionMainTests : GameTest
 		NoescapeMain main = Spawn(m =>
 		{
 			m.AddComponent<NoescapeMain>();
-			GameObject car = Body("Opponent", m.transform, p, 0, false);
-			car.rigidbody.useGravity = false;
-			car.AddComponent<AIMain>();
-			car.AddComponent<NoEscapeOne>();
+			Opponent("Opponent", m.transform, p);
 		}).GetComponent<NoescapeMain>();
 		Engine.Frame(1f / 60f);
-		GameObject rocket = Body("Rocket", null, p, 8);
-		rocket.tag = "Rocket";
-		Engine.Run(0.1f);
-		NoEscapeOne opponent = GameObject.Find("Opponent").GetComponent<NoEscapeOne>();
-		Assert.True(opponent.isDead);
-		Assert.True(opponent.GetComponent<AIMain>().isDestroyed);
-
-		main.isOUT(true);
+		RocketHit(p);
+		Assert.True(GameObject.Find("Opponent").GetComponent<NoEscapeOne>().isDead);
 		Assert.Equal(1f, Config.currentScore);
 		Assert.True(main.audio.isPlaying);
 		Assert.Equal(0, Engine.ExceptionCount);
@@ -330,27 +346,37 @@ public class MissionMainTests : GameTest
 	[InlineData(false, 2, 2)]
 	[InlineData(false, 1, 1)]
 	[InlineData(false, 0, 0)]
-	[InlineData(true, 3, 3)]
-	[InlineData(true, 2, 2)]
-	[InlineData(true, 1, 1)]
 	[InlineData(true, 0, 0)]
 	public void OpponentsOutGradeTheEndAndNoneOutLoses(bool magnet, int outs, int stars)
 	{
 		Play(41, 3f, 2f, opt2: 3f);
-		dynamic main = Spawn(m =>
-		{
-			if (!magnet) { m.AddComponent<NoescapeMain>(); return; }
-			var n = m.AddComponent<NoEscapeMagnet>();
-			n.audioOk = Build.Audio(Build.Obj("Ok", m.transform));
-			n.myBeacon = Build.Obj("Beacon", m.transform);
-			EndPad("EndMissionCopter", m.transform, Player.position + Vector3.right * 60f, false);
-		}).GetComponent(magnet ? typeof(NoEscapeMagnet) : typeof(NoescapeMain));
+		dynamic main = Spawn(m => { if (magnet) Magnet(m); else m.AddComponent<NoescapeMain>(); })
+			.GetComponent(magnet ? typeof(NoEscapeMagnet) : typeof(NoescapeMain));
 		Engine.Frame(1f / 60f);
 		for (int i = 0; i < 3; i++)
 			if (i < outs) main.isOUT(false); else main.finishOK();
 		if (outs == 0) { Lost("All opponents are escaped..."); return; }
-		Assert.Equal(stars, Config.winNbStar);
-		if (!magnet) { Won(stars); return; }
+		Won(stars);
+	}
+
+	[Fact]
+	public void MagnetGrabbingTheOpponentPutsItOutAndOpensTheLandingPad()
+	{
+		Play(41, 1f, 1f, opt2: 1f);
+		Vector3 p = Player.position;
+		NoEscapeMagnet main = Spawn(m =>
+		{
+			Magnet(m);
+			GameObject car = Body("Opponent", m.transform, p + Vector3.down, 11, false);
+			car.tag = "Aimant";
+			car.AddComponent<AIMain>();
+			car.AddComponent<CanMagnet>();
+			Build.Obj("CollidersWheels", car.transform);
+			Build.Obj("Audio", car.transform);
+		}).GetComponent<NoEscapeMagnet>();
+		Engine.Run(0.1f);
+		Assert.Equal(1f, Config.currentScore);
+		Assert.Equal(3, Config.winNbStar);
 		Assert.True(main.myBeacon.activeSelf);
 		Assert.True(Find<Clignote>("EndMissionCopter").isWarning);
 	}

@@ -1,4 +1,4 @@
-// Jobs 18-20 (issue 6): escort (3, 12, 18), fire fighting (5, 14), police chase (6), radar find (7) and
+// Jobs 18-20: escort (3, 12, 18), fire fighting (5, 14), police chase (6), radar find (7) and
 // spotlight find (15), played in FreeFlight with the host's mission prefabs; the Player is placed where
 // the flight would take it, the game's triggers, mission mains, ManageMission, WinGui and LostGui do the rest.
 using UnityEngine;

@@ -53,7 +53,6 @@ public class WorldBehaviourTests : GameTest
 			GameObject.Find("Glass").AddComponent<SetRenderQueue>();
 			var turn = Build.Obj<RotateYMenu>("Turntable");
 			turn.Car1 = Build.Obj("Car1").transform;
-			turn.SetCarActive(0);
 			var look = Build.Obj<testcam>("TestCam");
 			look.target = Build.Obj("Target", null, new Vector3(50f, 20f, 0f)).transform;
 			look.smooth = 5f;

@@ -8,13 +8,8 @@ public class AdmobController : MonoBehaviour
 
 	private bool interstitialLoaded;
 
-	public bool BannerVisible { get; private set; }
-	public bool BannerPaused { get; private set; }
-
 	public int InterstitialsLoaded { get; private set; }
 	public int InterstitialsShown { get; private set; }
-	public int BannerShows { get; private set; }
-	public int BannerHides { get; private set; }
 
 	public bool isAdMini()
 	{
@@ -23,27 +18,21 @@ public class AdmobController : MonoBehaviour
 
 	public void showAd()
 	{
-		BannerShows++;
-		BannerVisible = true;
 		Debug.Log("Admob: show banner");
 	}
 
 	public void hideAd()
 	{
-		BannerHides++;
-		BannerVisible = false;
 		Debug.Log("Admob: hide banner");
 	}
 
 	public void pauseAd()
 	{
-		BannerPaused = true;
 		Debug.Log("Admob: pause banner");
 	}
 
 	public void resumeAd()
 	{
-		BannerPaused = false;
 		Debug.Log("Admob: resume banner");
 	}
 

@@ -1,5 +1,4 @@
-// Stand-in for the Google Analytics plug-in: records screens and events in a list and logs them; sends nothing.
-using System.Collections.Generic;
+// Stand-in for the Google Analytics plug-in: logs screens and events; sends nothing.
 using UnityEngine;
 
 public class GoogleAnalytics
@@ -16,8 +15,6 @@ public class GoogleAnalytics
 		}
 	}
 
-	public static List<string> Logged = new List<string>();
-
 	public void LogScreen(string title)
 	{
 		Record("Screen: " + title);
@@ -30,7 +27,6 @@ public class GoogleAnalytics
 
 	private static void Record(string entry)
 	{
-		Logged.Add(entry);
 		Debug.Log("GoogleAnalytics: " + entry);
 	}
 }

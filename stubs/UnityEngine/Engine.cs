@@ -125,7 +125,7 @@ namespace UnityEngine
 			foreach (AsyncOperation op in loads.ToArray())
 			{
 				op.progressValue = Mathf.Min(0.9f, op.progressValue + dt);
-				if (op.progressValue >= 0.9f && op.allowSceneActivation) { loads.Remove(op); op.progressValue = 1f; op.isDone = true; pendingScene = op.scene; }
+				if (op.progressValue >= 0.9f && op.allowSceneActivation) { loads.Remove(op); op.progressValue = 1f; pendingScene = op.scene; }
 			}
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
 			Input.EndFrame();

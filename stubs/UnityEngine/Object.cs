@@ -80,6 +80,7 @@ namespace UnityEngine
 		}
 		public bool CompareTag(string t) { return tag == t; }
 		public void SetActive(bool value) { Engine.SetActive(this, value); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)

@@ -10,6 +10,7 @@ namespace UnityEngine
 	public enum KeyCode { Escape = 1 }
 	public enum RuntimePlatform { LinuxPlayer, Android }
 	public enum ThreadPriority { Low }
+	public enum SendMessageOptions { DontRequireReceiver = 1 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
@@ -90,7 +91,6 @@ namespace UnityEngine
 		internal AsyncOperation(string scene) { this.scene = scene; }
 		public bool allowSceneActivation { get; set; } = true;
 		public float progress { get { return progressValue; } }
-		public bool isDone { get; internal set; }
 	}
 
 	public static class Application
