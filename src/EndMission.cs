@@ -71,6 +71,8 @@ public class EndMission : MonoBehaviour
 			GameObject.Find("Mission").GetComponent<TempestMain>().MissionOK();
 		else if(Config.currentMISSION.Type==30)//Bomb
 			GameObject.Find("Mission").GetComponent<DemolitionHeli>().MissionOK();
+		else if(Config.currentMISSION.Type==36)//Navire
+			GameObject.Find("Mission").GetComponent<NavireMain>().MissionOK();
 		
 		manageMission.WinMission();
 		isFin=false;

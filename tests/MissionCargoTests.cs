@@ -168,10 +168,12 @@ public class MissionCargoTests : MissionTest
 		Won(stars);
 	}
 
-	// Job 25: the boat sails east; flying over its aft-deck pad does nothing, landing on it wins. No main script
-	// grades type 36, so the stars are left as they were.
-	[Fact]
-	public void LandingOnTheSailingBoatsAftDeckPadWins()
+	// Job 25 and the boat rule (landed backwards three stars, else whole seconds since the first input <= star2 40 two,
+	// else one): the boat sails east; flying over its aft-deck pad does nothing, landing on it wins.
+	[Theory]
+	[InlineData(0f, "NO", 2)]
+	[InlineData(180f, "YES", 3)]
+	public void LandingOnTheSailingBoatsAftDeckPadWinsByTheTimeAndBackwardsByThreeStars(float yaw, string backwards, int stars)
 	{
 		GameObject root = Start(11);
 		Transform boat = root.transform.Find("Boat");
@@ -180,9 +182,12 @@ public class MissionCargoTests : MissionTest
 		Assert.InRange(boat.position.x - from.x, 3.5f, 4.5f);
 		Assert.Equal(from.z, boat.position.z, 2);
 
+		Player.rotation = boat.rotation * Quaternion.Euler(0f, yaw, 0f);
 		Place(Pos(root, "Boat/EndMission") + Vector3.up * 4f, 1.5f);
 		Assert.Equal(1, Config.Step);
+		Assert.True(OnScreen("Time : 2 sec") && OnScreen("Backwards  : " + backwards));
 		Land(Pos(root, "Boat/EndMission"), 0.9f);
-		Won(0);
+		Won(stars);
+		Assert.Equal("Time : 3 sec", Find<UnityEngine.UI.Text>("Score").text);
 	}
 }

@@ -8,8 +8,7 @@ public static class BoatMission
 	/// Positions relative to the pad (north is +z). A stretch of water (layer 4) lies 140-380 m north; the
 	/// boat (hull 10 x 4 x 36 m, deck at 4 m) starts 260 m north, 150 m west, and sails east at 4 m/s
 	/// (CarAIControlLighto) to BoatWaypoint, where it stops. EndMission, blinking from the start, is on
-	/// the aft deck: landing in it ends the mission (EndMission.FIN has no main to call for type 36, so it
-	/// goes straight to ManageMission.WinMission). src has no main script for type 36: "Mission" is empty.
+	/// the aft deck: landing in it ends the mission, graded by NavireMain on "Mission" (time, backwards).
 	/// </summary>
 	public static GameObject Build(OneMission m)
 	{
@@ -19,7 +18,7 @@ public static class BoatMission
 		GameObject root = MissionParts.Root(m);
 		Transform r = root.transform;
 
-		B.Obj("Mission", r, Vector3.zero);
+		NavireMain main = B.Obj("Mission", r, Vector3.zero).AddComponent<NavireMain>();
 
 		GameObject sea = B.Obj("Sea", r, new Vector3(0, -0.95f, 260));
 		B.Box(sea, new Vector3(400, 2, 240), false, 4);
@@ -30,6 +29,7 @@ public static class BoatMission
 		// The boat: heading east; the hull is the ground the copter lands on.
 		GameObject boat = B.Obj("Boat", r, start);
 		boat.transform.rotation = Quaternion.LookRotation(stop - start);
+		main.Boat = boat.transform;
 		B.Audio(boat, 3f, true);		// engine
 		CarAIControlLighto driver = boat.AddComponent<CarAIControlLighto>();
 		driver.target = waypoint.transform;
