@@ -50,6 +50,25 @@ public static class Build
 
 	public static Image UIImage(string name, Transform parent) { return Obj<Image>(name, parent); }
 
+	/// <summary>A uGUI button with its label as a child Text, wired to its handler (the host's `call NAME HANDLER` presses it).</summary>
+	public static Button UIButton(string name, Transform parent, string label, System.Action click)
+	{
+		var b = Obj<Button>(name, parent);
+		b.gameObject.AddComponent<Image>();
+		if (label != null) UIText("Text", b.transform, label);
+		if (click != null) b.onClick.AddListener(click);
+		return b;
+	}
+
+	public static Toggle UIToggle(string name, Transform parent, string label, bool isOn, System.Action changed)
+	{
+		var t = Obj<Toggle>(name, parent);
+		t.isOn = isOn;
+		UIText("Label", t.transform, label);
+		t.onValueChanged.AddListener(changed);
+		return t;
+	}
+
 	public static GUITexture GuiTex(string name, Transform parent = null)
 	{
 		var g = Obj<GUITexture>(name, parent);

@@ -29,8 +29,8 @@ public static class FreeFlightScene
 		MainCamera();
 		Controls();
 		B.Obj<ManageGUI>("GuiControl");
-		Dialogs(out PauseGui pause, out WinGui win, out LostGui lost);
-		Missions();
+		ManageMission manage = Missions();   // before the dialogs: their buttons are wired to it
+		Dialogs(manage, out PauseGui pause, out WinGui win, out LostGui lost);
 		Stars();
 		Quality();
 		Effects();
@@ -193,7 +193,7 @@ public static class FreeFlightScene
 
 	// The mission dialogs. The boxes hold the scripts and stay active (the scripts find them by name);
 	// what shows is their panel under "Canvas", which MyGame hides at start and ManageDialog opens.
-	static void Dialogs(out PauseGui pause, out WinGui win, out LostGui lost)
+	static void Dialogs(ManageMission manage, out PauseGui pause, out WinGui win, out LostGui lost)
 	{
 		var dialogs = B.Obj<ManageDialog>("Dialogs");
 		Transform root = dialogs.transform;
@@ -206,29 +206,29 @@ public static class FreeFlightScene
 		GameObject canvas = B.Obj("Canvas", root);
 		dialogs.Canvas = canvas;
 		dialogs.PauseUI = PauseUI(pause, canvas.transform);
-		dialogs.WinUI = WinUI(win, canvas.transform);
-		dialogs.LostUI = LostUI(lost, canvas.transform);
-		dialogs.LoadingMission = LoadingUI(loading, canvas.transform);
+		dialogs.WinUI = WinUI(win, manage, canvas.transform);
+		dialogs.LostUI = LostUI(lost, manage, canvas.transform);
+		dialogs.LoadingMission = LoadingUI(loading, manage, canvas.transform);
 	}
 
 	static GameObject PauseUI(PauseGui pause, Transform canvas)
 	{
 		GameObject ui = Panel("PauseUI", canvas);
 		Transform p = ui.transform;
-		UIButton("ResumeButton", p, "Resume");
-		pause.buttonRespawn = UIButton("RespawnButton", p, "Respawn").gameObject;
-		pause.buttonGarage = UIButton("GarageButton", p, "Garage").gameObject;
-		UIButton("HomeButton", p, "Home");
-		pause.buttonRetryMission = UIButton("RetryMissionButton", p, "Retry Mission").gameObject;
-		pause.buttonAbortMission = UIButton("AbortMissionButton", p, "Abort Mission").gameObject;
+		B.UIButton("ResumeButton", p, "Resume", pause.onClick_Resume);
+		pause.buttonRespawn = B.UIButton("RespawnButton", p, "Respawn", pause.onClick_Retry).gameObject;
+		pause.buttonGarage = B.UIButton("GarageButton", p, "Garage", pause.onClick_Garage).gameObject;
+		B.UIButton("HomeButton", p, "Home", pause.onClick_Home);
+		pause.buttonRetryMission = B.UIButton("RetryMissionButton", p, "Retry Mission", pause.onClick_RetryMission).gameObject;
+		pause.buttonAbortMission = B.UIButton("AbortMissionButton", p, "Abort Mission", pause.onClick_Retry).gameObject;
 
 		pause.textControl = B.UIText("TextControl", p, "Control : Joystick");
-		pause.imgCtrlButton = UIButton("ControlJoystickButton", p, "Joystick").GetComponent<Image>();
-		pause.imgCtrlWheel = UIButton("ControlModeButton", p, "Mode 2-3").GetComponent<Image>();
-		Button gyro = UIButton("ControlGyroButton", p, "Gyro");
+		pause.imgCtrlButton = B.UIButton("ControlJoystickButton", p, "Joystick", pause.onClick_ControlEZ).GetComponent<Image>();
+		pause.imgCtrlWheel = B.UIButton("ControlModeButton", p, "Mode 2-3", pause.onClick_ControlHARD).GetComponent<Image>();
+		Button gyro = B.UIButton("ControlGyroButton", p, "Gyro", pause.onClick_ControlGYRO);
 		pause.imgCtrlGyro = gyro.GetComponent<Image>();
 		pause.buttonGyro = gyro.gameObject;
-		pause.buttonResetGyro = UIButton("ResetGyroButton", p, "Reset Gyro").gameObject;
+		pause.buttonResetGyro = B.UIButton("ResetGyroButton", p, "Reset Gyro", pause.onClick_ResetGyro).gameObject;
 		pause.tutorialGyro = B.UIText("TutorialGyro", p, "Gyro control is off in the tutorial").gameObject;
 		pause.ctrlEZ1 = NamedSprite("CtrlJoystickOn");
 		pause.ctrlEZ2 = NamedSprite("CtrlJoystickOff");
@@ -240,10 +240,11 @@ public static class FreeFlightScene
 		pause.textQuality = B.UIText("TextQuality", p, "Quality : Normal");
 		pause.sliderQuality = B.Obj<Slider>("QualitySlider", p);
 		pause.sliderQuality.value = 0.5f;
+		pause.sliderQuality.onValueChanged.AddListener(pause.onClick_Quality);
 		return ui;
 	}
 
-	static GameObject WinUI(WinGui win, Transform canvas)
+	static GameObject WinUI(WinGui win, ManageMission manage, Transform canvas)
 	{
 		win.audioWin = B.Audio(win.gameObject, 2f);
 		win.audioStar = B.Audio(win.gameObject, 1f);
@@ -259,24 +260,24 @@ public static class FreeFlightScene
 		win.goalScore1 = B.UIText("Goal1", p);
 		win.goalScore2 = B.UIText("Goal2", p);
 		win.goalScore3 = B.UIText("Goal3", p);
-		UIButton("WinContinueButton", p, "Continue");
-		UIButton("WinRetryButton", p, "Retry");
+		B.UIButton("WinContinueButton", p, "Continue", manage.onClickWinEndMission);
+		B.UIButton("WinRetryButton", p, "Retry", manage.onClickRetryMission);
 		return ui;
 	}
 
-	static GameObject LostUI(LostGui lost, Transform canvas)
+	static GameObject LostUI(LostGui lost, ManageMission manage, Transform canvas)
 	{
 		B.Audio(lost.gameObject, 2f);
 		GameObject ui = Panel("LostUI", canvas);
 		Transform p = ui.transform;
 		B.UIText("LostTitle", p, "MISSION FAILED");
-		lost.myRetry = B.UIText("Text", UIButton("LostRetryButton", p, null).transform, "Retry Mission");
-		lost.myBTAbortMission = UIButton("LostAbortButton", p, "Abort Mission").gameObject;
-		UIButton("LostHomeButton", p, "Home");
+		lost.myRetry = B.UIText("Text", B.UIButton("LostRetryButton", p, null, manage.onClickLostEndRetry).transform, "Retry Mission");
+		lost.myBTAbortMission = B.UIButton("LostAbortButton", p, "Abort Mission", manage.onClickLostEndAbort).gameObject;
+		B.UIButton("LostHomeButton", p, "Home", lost.onClick_Home);
 		return ui;
 	}
 
-	static GameObject LoadingUI(LoadingMissionGui loading, Transform canvas)
+	static GameObject LoadingUI(LoadingMissionGui loading, ManageMission manage, Transform canvas)
 	{
 		GameObject ui = Panel("LoadingMissionUI", canvas);
 
@@ -296,11 +297,11 @@ public static class FreeFlightScene
 		loading.goalScore1 = B.UIText("Goal1", p);
 		loading.goalScore2 = B.UIText("Goal2", p);
 		loading.goalScore3 = B.UIText("Goal3", p);
-		loading.BtGo = UIButton("GoButton", p, "GO").gameObject;
+		loading.BtGo = B.UIButton("GoButton", p, "GO", manage.onClickLaunchMission).gameObject;
 		loading.BtGo.SetActive(false);
 		loading.BtLoading = B.Obj("LoadingLabel", p);
 		loading.Loading = B.UIText("LoadingText", loading.BtLoading.transform, "LOADING");
-		UIButton("AbortLoadingButton", p, "Back");
+		B.UIButton("AbortLoadingButton", p, "Back", manage.onClickAbortMission);
 
 		loading.UIRefuel = B.Obj("UIRefuel", ui.transform);
 		loading.UIRefuel.SetActive(false);
@@ -311,7 +312,7 @@ public static class FreeFlightScene
 		loading.Startext = B.UIText("BonusStarsText", r);
 		loading.foregroundProgress = B.UIImage("RefuelProgress", r);
 		loading.foregroundProgress.fillAmount = 0f;
-		loading.BtGoFUEL = UIButton("RefuelGoButton", r, "GO").gameObject;
+		loading.BtGoFUEL = B.UIButton("RefuelGoButton", r, "GO", manage.onClickLoadingRefuelEnd).gameObject;
 		loading.BtGoFUEL.SetActive(false);
 		loading.BtLoadingFUEL = B.Obj("RefuelLabel", r);
 		loading.LoadingFUEL = B.UIText("RefuelText", loading.BtLoadingFUEL.transform, "REFUEL");
@@ -319,7 +320,7 @@ public static class FreeFlightScene
 	}
 
 	// One pad per mission: landing on it (engine on the ground inside the trigger) starts the mission.
-	static void Missions()
+	static ManageMission Missions()
 	{
 		var manage = B.Obj<ManageMission>("Missions");
 		B.Audio(manage.gameObject, 1f);
@@ -334,6 +335,7 @@ public static class FreeFlightScene
 			StartMission pad = Pad(m, manage.transform);
 			if (m.Id == 1) manage.TutorialMission = pad;
 		}
+		return manage;
 	}
 
 	static StartMission Pad(OneMission m, Transform parent)
@@ -471,15 +473,6 @@ public static class FreeFlightScene
 		go.AddComponent<Image>();
 		go.SetActive(false);
 		return go;
-	}
-
-	// A uGUI button with its label as a child Text (the host calls its handler with `call NAME METHOD`).
-	static Button UIButton(string name, Transform parent, string label)
-	{
-		var b = B.Obj<Button>(name, parent);
-		b.gameObject.AddComponent<Image>();
-		if (label != null) B.UIText("Text", b.transform, label);
-		return b;
 	}
 
 	static Sprite NamedSprite(string name)

@@ -51,18 +51,18 @@ public static class GarageScene
 		garage.pointOff = B.BlankSprite();
 		garage.pointOff.name = "PointOff";
 		garage.allPoints = new System.Collections.Generic.List<Image> { B.UIImage("Point1", canvas), B.UIImage("Point2", canvas), B.UIImage("Point3", canvas) };
-		MenuScene.UIButton("PreviousButton", canvas, "<");
-		MenuScene.UIButton("NextButton", canvas, ">");
-		MenuScene.UIButton("BackButton", canvas, "Back");
-		MenuScene.UIButton("PlayButton", canvas, "PLAY");
+		B.UIButton("PreviousButton", canvas, "<", garage.PreviousCar);
+		B.UIButton("NextButton", canvas, ">", garage.NextCar);
+		B.UIButton("BackButton", canvas, "Back", garage.clickBack);
+		B.UIButton("PlayButton", canvas, "PLAY", garage.clickPlay);
 
 		garage.gameobjectLock = Panel("LockPanel", canvas, "Locked");
-		MenuScene.UIButton("BuyButton", garage.gameobjectLock.transform, "Buy");
-		garage.txtStarU = B.UIText("StarPriceText", MenuScene.UIButton("StarButton", garage.gameobjectLock.transform, null).transform);
+		B.UIButton("BuyButton", garage.gameobjectLock.transform, "Buy", garage.clickBuyCar);
+		garage.txtStarU = B.UIText("StarPriceText", B.UIButton("StarButton", garage.gameobjectLock.transform, null, garage.clickStarCar).transform);
 		garage.gameobjectLockTime = Panel("LockTimePanel", canvas, "Unlocked in");
 		garage.txtTimeUnlock = B.UIText("TimeUnlockText", garage.gameobjectLockTime.transform);
 		garage.gameobjectLockDate = Panel("LockDatePanel", canvas, "Available in the next update");
-		MenuScene.UIButton("UpdateButton", garage.gameobjectLockDate.transform, "Update");
+		B.UIButton("UpdateButton", garage.gameobjectLockDate.transform, "Update", garage.clickUpdateGame);
 		garage.gameobjectLockColor = Panel("LockColorPanel", canvas, "Colours are locked");
 
 		// Toast starts active: its Awake registers it in Config.myToast and hides it.

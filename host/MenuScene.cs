@@ -35,8 +35,8 @@ public static class MenuScene
 		GameObject person = B.Obj("PersonScreen", consent.transform);
 		person.SetActive(false);
 		B.UIText("ConsentText", person.transform, "We and our partners use data to show you personalised ads. You can choose under Manage options.");
-		UIButton("ManageButton", person.transform, "Manage options");
-		Toggle consentToggle = UIToggle("ConsentToggle", person.transform, "Personalised ads", true);
+		B.UIButton("ManageButton", person.transform, "Manage options", consent.manage);
+		Toggle consentToggle = B.UIToggle("ConsentToggle", person.transform, "Personalised ads", true, consent.check);
 		consentToggle.gameObject.SetActive(false);
 		consent.thisScreen = consent.gameObject;
 		consent.loading = splash;
@@ -44,9 +44,8 @@ public static class MenuScene
 		consent.toggle = consentToggle;
 		consent.toggleTxtOk = B.UIText("ToggleTextOk", person.transform, "Personalised ads: yes").gameObject;
 		consent.toggleTxtNo = B.UIText("ToggleTextNo", person.transform, "Personalised ads: no").gameObject;
-		consent.btnOk = UIButton("AcceptButton", person.transform, "Accept and continue").gameObject;
-		consent.btnNo = UIButton("ContinueButton", person.transform, "Continue").gameObject;
-		consentToggle.onValueChanged.AddListener(on => consent.check());
+		consent.btnOk = B.UIButton("AcceptButton", person.transform, "Accept and continue", consent.continueClick).gameObject;
+		consent.btnNo = B.UIButton("ContinueButton", person.transform, "Continue", consent.continueClick).gameObject;
 
 		// The menu (Menu46), shown once the consent screen is passed; it plays the menu music.
 		var menu = B.Obj<Menu46>("MenuScreen", canvas);
@@ -66,23 +65,21 @@ public static class MenuScene
 		menu.KMtext = B.UIText("DistanceText", p);
 		menu.Speedtext = B.UIText("MaxSpeedText", p);
 		menu.Startext = B.UIText("BonusStarsText", p);
-		UIButton("PlayButton", p, "PLAY");
-		UIButton("GarageButton", p, "GARAGE");
-		UIButton("OptionButton", p, "OPTIONS");
-		UIButton("AboutButton", p, "ABOUT");
-		UIButton("FacebookButton", p, "Facebook");
-		UIButton("MoreGamesButton", p, "More games");
+		B.UIButton("PlayButton", p, "PLAY", menu.onClickLoading);
+		B.UIButton("GarageButton", p, "GARAGE", menu.onClickGarage);
+		B.UIButton("OptionButton", p, "OPTIONS", menu.onClickOption);
+		B.UIButton("AboutButton", p, "ABOUT", menu.onClickAbout);
+		B.UIButton("FacebookButton", p, "Facebook", menu.onClickFB);
+		B.UIButton("MoreGamesButton", p, "More games", menu.onClickPub);
 
 		menu.uiOption = Panel("OptionPanel", m);
-		menu.optSound = UIToggle("SoundToggle", menu.uiOption.transform, "Mute sound", false);
-		menu.optLefthand = UIToggle("LefthandToggle", menu.uiOption.transform, "Left hand", false);
-		menu.optSound.onValueChanged.AddListener(on => menu.onClickOptionSound());
-		menu.optLefthand.onValueChanged.AddListener(on => menu.onClickOptionLefthand());
-		UIButton("BackButton", menu.uiOption.transform, "Back");
+		menu.optSound = B.UIToggle("SoundToggle", menu.uiOption.transform, "Mute sound", false, menu.onClickOptionSound);
+		menu.optLefthand = B.UIToggle("LefthandToggle", menu.uiOption.transform, "Left hand", false, menu.onClickOptionLefthand);
+		B.UIButton("BackButton", menu.uiOption.transform, "Back", menu.onClickBack);
 
 		menu.uiAbout = Panel("AboutPanel", m);
 		B.UIText("AboutText", menu.uiAbout.transform, "Helicopter by Example Studio: fly over the map, land on the pads and complete the 20 missions.");
-		UIButton("BackButton", menu.uiAbout.transform, "Back");
+		B.UIButton("BackButton", menu.uiAbout.transform, "Back", menu.onClickBack);
 
 		// Pub holds the cross-promotion box and the quit box; the quit box has a plain and a rate variant.
 		menu.uiPub = Panel("PubPanel", m);
@@ -91,17 +88,17 @@ public static class MenuScene
 		menu.uiPubQuit = Panel("QuitBox", menu.uiPub.transform);
 		B.UIText("QuitText", menu.uiPubQuit.transform, "Do you really want to quit?");
 		menu.uiPubQuitYN = Panel("QuitDialog", menu.uiPubQuit.transform);
-		UIButton("YesButton", menu.uiPubQuitYN.transform, "Yes");
-		UIButton("NoButton", menu.uiPubQuitYN.transform, "No");
+		B.UIButton("YesButton", menu.uiPubQuitYN.transform, "Yes", menu.onClickQuitYes);
+		B.UIButton("NoButton", menu.uiPubQuitYN.transform, "No", menu.onClickQuitNo);
 		menu.uiPubQuitYNR = Panel("QuitRateDialog", menu.uiPubQuit.transform);
-		UIButton("YesButton", menu.uiPubQuitYNR.transform, "Yes");
-		UIButton("NoButton", menu.uiPubQuitYNR.transform, "No");
-		UIButton("RateButton", menu.uiPubQuitYNR.transform, "Rate us 5 stars");
+		B.UIButton("YesButton", menu.uiPubQuitYNR.transform, "Yes", menu.onClickQuitYes);
+		B.UIButton("NoButton", menu.uiPubQuitYNR.transform, "No", menu.onClickQuitNo);
+		B.UIButton("RateButton", menu.uiPubQuitYNR.transform, "Rate us 5 stars", menu.onClickQuitRate);
 
 		menu.uiLoading = Panel("LoadingPanel", m);
-		menu.BtLoading = UIButton("LoadingButton", menu.uiLoading.transform, null).gameObject;
+		menu.BtLoading = B.UIButton("LoadingButton", menu.uiLoading.transform, null, null).gameObject;
 		menu.Loading = B.UIText("LoadingText", menu.BtLoading.transform, "LOADING");
-		menu.BtGo = UIButton("GoButton", menu.uiLoading.transform, "GO").gameObject;
+		menu.BtGo = B.UIButton("GoButton", menu.uiLoading.transform, "GO", menu.onClickPlay).gameObject;
 		menu.BtGo.SetActive(false);
 
 		menu.uiAds = Panel("AdsPanel", m);
@@ -121,22 +118,5 @@ public static class MenuScene
 		Sprite s = B.BlankSprite();
 		s.name = name;
 		return s;
-	}
-
-	// A uGUI button with its label as a child Text (the host calls its handler with `call NAME METHOD`).
-	internal static Button UIButton(string name, Transform parent, string label)
-	{
-		var b = B.Obj<Button>(name, parent);
-		b.gameObject.AddComponent<Image>();
-		if (label != null) B.UIText("Text", b.transform, label);
-		return b;
-	}
-
-	internal static Toggle UIToggle(string name, Transform parent, string label, bool isOn)
-	{
-		var t = B.Obj<Toggle>(name, parent);
-		t.isOn = isOn;
-		B.UIText("Label", t.transform, label);
-		return t;
 	}
 }

@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -54,7 +54,7 @@ public static class Program
 	{
 		string cmd = c[0].ToLowerInvariant();
 		int n = c.Length - 1;
-		if (cmd == "wait" && n == 1) Engine.Run(F(c[1]));
+		if (cmd == "wait" && (n == 1 || n == 2)) Engine.Run(F(c[1]), n == 2 ? F(c[2]) : 60f);
 		else if (cmd == "key" && n == 1) { Engine.PressKey(c[1]); Frame(); }
 		else if (cmd == "axis" && n == 2) Engine.SetAxis(c[1], F(c[2]));
 		else if (cmd == "click" && n == 2) { Press(c[1], c[2]); Engine.PointerUp(); Frame(); }
@@ -63,6 +63,7 @@ public static class Program
 		else if (cmd == "release" && n == 0) { Engine.PointerUp(); Frame(); }
 		else if (cmd == "tilt" && n == 3) Engine.SetAcceleration(new Vector3(F(c[1]), F(c[2]), F(c[3])));
 		else if (cmd == "call" && (n == 2 || n == 3)) Call(c[1], c[2], n == 3 ? c[3] : null);
+		else if (cmd == "pause" && n == 1) { Engine.PauseApplication(ParseBool(c[1])); Frame(); }
 		else if (cmd == "show" && n == 0) Show();
 		else Console.WriteLine("error: unknown command or wrong arguments: " + string.Join(" ", c));
 	}
@@ -76,67 +77,43 @@ public static class Program
 		Frame();
 	}
 
-	// What a uGUI Button/Toggle/Slider does when used: set the control's value, select it, call its handler, then one frame.
-	static void Call(string objectName, string method, string arg)
+	// What using a uGUI control does: a Button is pressed, a Toggle set to ARG (flipped without one), a Slider set to ARG;
+	// the control calls the handlers the scene wired it to. METHOD must be one of them. False on an error.
+	public static bool Call(string objectName, string method, string arg)
 	{
 		GameObject go = GameObject.Find(objectName);
-		if (go == null) { Console.WriteLine("error: no active object named " + objectName); return; }
-		if (arg != null)
-		{
-			Toggle toggle = go.GetComponent<Toggle>();
-			Slider slider = go.GetComponent<Slider>();
-			// A Toggle whose value changes calls its wired handler itself, as uGUI does.
-			if (toggle != null && toggle.isOn != ParseBool(arg)) { toggle.isOn = ParseBool(arg); Frame(); return; }
-			else if (slider != null) slider.value = F(arg);
-		}
+		Selectable control = go != null ? go.GetComponent<Selectable>() : null;
+		UnityEventBase wiring = null;
+		if (control is Button b) wiring = b.onClick;
+		else if (control is Toggle t) wiring = t.onValueChanged;
+		else if (control is Slider s) wiring = s.onValueChanged;
+		string error = null;
+		if (wiring == null) error = "no active control named " + objectName;
+		else if (!control.enabled) error = objectName + " is disabled";
+		else if (!Enumerable.Range(0, wiring.GetPersistentEventCount()).Any(i => wiring.GetPersistentMethodName(i) == method))
+			error = objectName + " is not wired to " + method;
+		else if (control is Slider && arg == null) error = objectName + " needs a value";
+		if (error != null) { Console.WriteLine("error: " + error); return false; }
+
 		EventSystem es = EventSystem.current;
 		if (es != null) es.SetSelectedGameObject(go);
-
-		MonoBehaviour target = null;
-		MethodInfo m = null;
-		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>().Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()))
-			if ((m = Find(mb.GetType(), method, arg != null)) != null) { target = mb; break; }
-		if (m == null) { Console.WriteLine("error: no active behaviour has a method " + method); return; }
-		ParameterInfo[] ps = m.GetParameters();
-		object[] values = null;
-		if (ps.Length == 1)
+		try
 		{
-			if (arg == null) { Console.WriteLine("error: " + method + " takes a " + ps[0].ParameterType.Name); return; }
-			values = new[] { Convert(arg, ps[0].ParameterType) };
+			if (control is Button button) button.onClick.Invoke();
+			else if (control is Toggle toggle) toggle.isOn = arg == null ? !toggle.isOn : ParseBool(arg);
+			else ((Slider)control).value = F(arg);
 		}
-		try { m.Invoke(m.IsStatic ? null : target, values); }
-		catch (TargetInvocationException e)
-		{
-			Engine.Output.Add(e.InnerException.GetType().Name + " in " + target.GetType().Name + "." + method + ": " + e.InnerException.Message);
-		}
+		catch (Exception e) { Engine.Output.Add(e.GetType().Name + " in " + method + ": " + e.Message); }   // logged, as Unity does
 		Frame();
-	}
-
-	static MethodInfo Find(Type type, string name, bool hasArg)
-	{
-		const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
-		for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-		{
-			MethodInfo[] found = t.GetMethods(all).Where(x => x.Name == name && x.GetParameters().Length <= 1).ToArray();
-			if (found.Length > 0)
-				return found.FirstOrDefault(x => x.GetParameters().Length == (hasArg ? 1 : 0)) ?? found[0];
-		}
-		return null;
+		return true;
 	}
 
 	static bool ParseBool(string s) { return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase); }
 
-	static object Convert(string s, Type t)
-	{
-		if (t == typeof(string)) return s;
-		if (t == typeof(bool)) return ParseBool(s);
-		if (t.IsEnum) return Enum.Parse(t, s, true);
-		return System.Convert.ChangeType(s, t, Inv);
-	}
-
 	static void Show()
 	{
-		Console.WriteLine("== " + Engine.CurrentScene + "  step " + Config.Step + "  mission step " + Config.MissionStep);
+		Console.WriteLine("== " + Engine.CurrentScene + "  step " + Config.Step + "  mission step " + Config.MissionStep
+			+ (Config.LOW_FPS ? "  low fps" : "") + (Config.VERY_LOW_FPS ? "  very low fps" : ""));
 		GameObject player = GameObject.Find("Player");
 		HelicopterController heli = player != null ? player.GetComponent<HelicopterController>() : null;
 		if (heli != null)
@@ -150,6 +127,16 @@ public static class Program
 		Print("toggles: ", UnityEngine.Object.FindObjectsOfType<Toggle>().Select(t => t.name + (t.isOn ? " on" : " off")).ToList(), ", ");
 		Print("gui: ", GUI.FrameTexts.Select(Flat).ToList(), " | ");
 		Print("panels: ", UnityEngine.Object.FindObjectsOfType<Transform>().Where(IsPanel).Select(t => t.name).ToList(), ", ");
+		Print("drawn: ", GUI.FrameDrawn.Select(d => string.Format(Inv, "{0} {1:F0},{2:F0} {3:F0}x{4:F0}",
+			d.Key.name, d.Value.x, d.Value.y, d.Value.width, d.Value.height)).ToList(), " | ");
+		Print("images: ", UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && i.sprite != null)
+			.Select(i => i.name + " " + i.sprite.name).ToList(), ", ");
+		GameObject cam = GameObject.Find("Main Camera");
+		if (cam != null)
+		{
+			Vector3 c = cam.transform.position, r = cam.transform.eulerAngles;
+			Console.WriteLine(string.Format(Inv, "camera ({0:F1}, {1:F1}, {2:F1})  rotation ({3:F0}, {4:F0}, {5:F0})", c.x, c.y, c.z, r.x, r.y, r.z));
+		}
 
 		if (Engine.Output.Count < shownOutput) shownOutput = 0;
 		string last = null; int repeat = 0;

@@ -112,6 +112,22 @@ public class GarageTests : GameTest
 		Assert.False(Shown("LockPanel"));
 	}
 
+	// The host's `call` does only what a control is wired to: the purchase callback is no control's handler.
+	[Fact]
+	public void HostCallCannotReachThePurchaseCallbackAndBuyStaysUnpaid()
+	{
+		Load("Garage");
+		Assert.True(Program.Call("NextButton", "NextCar", null));
+		Engine.Run(0.3f);
+		Assert.False(Program.Call("PlayButton", "retourPurchaseOK", "heli2"));
+		Assert.False(Program.Call("BuyButton", "retourPurchaseOK", "color"));
+		Assert.True(Program.Call("BuyButton", "clickBuyCar", null));
+		Engine.Run(0.3f);
+		Assert.True(Shown("LockPanel"));
+		Assert.False(PlayerPrefs.HasKey("iap-heli2") || PlayerPrefs.HasKey("iap-color"));
+		Assert.Equal(1, PlayerPrefs.GetInt("car"));
+	}
+
 	[Theory]
 	[InlineData(1, false)]
 	[InlineData(4, true)]

@@ -84,6 +84,27 @@ public class MissionCourseTests : MissionTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
+	// Job 16: a ring's side reaches out of its gate's trigger, so grazing it on the way through costs the star.
+	[Fact]
+	public void GrazingARingSideWhilePassingThroughTheGateCostsTheStar()
+	{
+		Begin();
+		GameObject root = Launch(4);
+		FirstInput();
+		Vector3 gate = Pos(root, "Checkpoints/Check1");
+		// North through the opening at 25 m/s, the copter's left edge 0.3 m into the left side (inner edge 5 m out).
+		for (float z = -8f; z <= 8f; z += 0.5f)
+		{
+			Player.position = gate + new Vector3(-3.8f, 0f, z);
+			Engine.Frame(0.02f);
+		}
+		Assert.False(Shown("Check1"));
+		for (int i = 2; i <= 5; i++) Place(Pos(root, "Checkpoints/Check" + i));
+		Land(Pos(root, "EndMission"), 1f);
+		Assert.Equal(9, Config.Step);
+		Assert.Equal(2, Config.winNbStar);
+	}
+
 	// Job 17 on mission 16: intro, beacon, slow mode, ladder, the person climbs aboard, back to the pad; one star taken.
 	[Fact]
 	public void LadderRescueLowersTheLadderHoldsTheCopterTakesThePersonAboardAndLandingWins()

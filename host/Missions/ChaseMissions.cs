@@ -61,7 +61,7 @@ public static class ChaseMissions
 			playerRadar blips = radarGo.AddComponent<playerRadar>();
 			blips.car = robber.transform;
 			blips.sfx = B.Audio(radarGo, 0.1f);
-			blips.blipsound = blips.sfx.clip;
+			blips.blipsound = new AudioClip { name = "RadarBlip", length = 0.1f };
 			blips.maxblip = 2f;
 			blips.minblip = 0.1f;
 		}

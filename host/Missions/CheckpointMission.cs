@@ -84,7 +84,9 @@ public static class CheckpointMission
 
 	/// <summary>
 	/// A checkpoint: CheckWarn with its renderer and a trigger filling the opening, the ring
-	/// ("torusgrand") and, on timed courses, the ring's four sides as ConeTouched triggers.
+	/// ("torusgrand") and, on timed courses, the ring's four sides as ConeTouched triggers. A side is
+	/// 4 m deep, reaching 1 m out of the gate's 2 m trigger on each face (more than the 0.6 m a copter
+	/// at full speed moves in a fixed step), so it is touched before the gate counts and switches it off.
 	/// </summary>
 	static CheckWarn BuildGate(Transform parent, string name, Gate g, float opening, bool rings)
 	{
@@ -103,11 +105,11 @@ public static class CheckpointMission
 			float bar = 1.5f, half = opening * 0.5f + bar * 0.5f, span = opening + 2 * bar;
 			// across: the horizontal axis of the ring's plane
 			Vector3 across = g.alongX ? Vector3.forward : Vector3.right;
-			Vector3 thin = g.alongX ? Vector3.right : Vector3.forward;
-			Side(go.transform, "RingTop", Vector3.up * half, across * span + Vector3.up * bar + thin);
-			Side(go.transform, "RingBottom", Vector3.down * half, across * span + Vector3.up * bar + thin);
-			Side(go.transform, "RingLeft", -across * half, across * bar + Vector3.up * opening + thin);
-			Side(go.transform, "RingRight", across * half, across * bar + Vector3.up * opening + thin);
+			Vector3 deep = (g.alongX ? Vector3.right : Vector3.forward) * 4f;
+			Side(go.transform, "RingTop", Vector3.up * half, across * span + Vector3.up * bar + deep);
+			Side(go.transform, "RingBottom", Vector3.down * half, across * span + Vector3.up * bar + deep);
+			Side(go.transform, "RingLeft", -across * half, across * bar + Vector3.up * opening + deep);
+			Side(go.transform, "RingRight", across * half, across * bar + Vector3.up * opening + deep);
 		}
 		return warn;
 	}

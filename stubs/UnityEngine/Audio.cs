@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AudioClip, AudioSource, AudioListener (state only, no sound; play time follows Engine.RealTime).
+// Stand-in for the Unity engine: AudioClip, AudioSource, AudioListener (state only, no sound; play time follows Engine.RealTime; a one-shot is logged).
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -67,7 +67,10 @@ namespace UnityEngine
 			playing = true;
 			startReal = Engine.RealTime + Mathf.Max(0f, delay);
 		}
-		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip)
+		{
+			if (clip != null) Debug.Log("sound " + clip.name + " at " + Time.time.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + " s");
+		}
 		public void Stop() { playing = false; offset = 0f; }
 		public void Pause()
 		{

@@ -92,11 +92,11 @@ namespace UnityEngine
 			return op;
 		}
 
-		/// <summary>Runs frames of 1/60 s for the given time.</summary>
-		public static void Run(float seconds)
+		/// <summary>Runs frames for the given time, 60 a second unless told otherwise.</summary>
+		public static void Run(float seconds, float framesPerSecond = 60f)
 		{
-			int frames = Mathf.Max(1, Mathf.RoundToInt(seconds * 60f));
-			for (int i = 0; i < frames; i++) Frame(1f / 60f);
+			int frames = Mathf.Max(1, Mathf.RoundToInt(seconds * framesPerSecond));
+			for (int i = 0; i < frames; i++) Frame(1f / framesPerSecond);
 		}
 
 		public static void Frame(float dt)

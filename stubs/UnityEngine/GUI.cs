@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: immediate-mode GUI, skins/styles, GUITexture, WWW (state only; Label/Box texts are recorded per frame, Button sees the host's click).
+// Stand-in for the Unity engine: immediate-mode GUI, skins/styles, GUITexture, WWW (state only; Label/Box texts and drawn textures are recorded per frame, Button sees the host's click).
 using System;
 using System.Collections.Generic;
 
@@ -55,8 +55,10 @@ namespace UnityEngine
 		static GUISkin skinValue;
 		static readonly GUISkin defaultSkin = new GUISkin { name = "DefaultSkin" };
 		static List<string> current = new List<string>();
+		static List<KeyValuePair<Texture, Rect>> currentDrawn = new List<KeyValuePair<Texture, Rect>>();
 
 		public static List<string> FrameTexts = new List<string>();   // texts drawn by the last completed OnGUI pass
+		public static List<KeyValuePair<Texture, Rect>> FrameDrawn = new List<KeyValuePair<Texture, Rect>>();   // textures that pass drew, and where
 
 		public static GUISkin skin { get { return skinValue != null ? skinValue : defaultSkin; } set { skinValue = value; } }
 		public static Color color { get; set; } = Color.white;
@@ -64,10 +66,11 @@ namespace UnityEngine
 		public static bool enabled { get; set; } = true;
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
-		internal static void BeginFrame() { current = new List<string>(); }
-		internal static void EndFrame() { FrameTexts = current; current = new List<string>(); }
+		internal static void BeginFrame() { current = new List<string>(); currentDrawn = new List<KeyValuePair<Texture, Rect>>(); }
+		internal static void EndFrame() { FrameTexts = current; FrameDrawn = currentDrawn; BeginFrame(); }
 
 		static void Record(string text) { if (!string.IsNullOrEmpty(text)) current.Add(text); }
+		static void Draw(Rect position, Texture image) { if (image != null) currentDrawn.Add(new KeyValuePair<Texture, Rect>(image, position)); }
 
 		public static void Label(Rect position, string text, GUIStyle style) { Record(text); }
 		public static void Box(Rect position, string text) { Record(text); }
@@ -81,9 +84,9 @@ namespace UnityEngine
 			return position.Contains(new Vector2(m.x, Screen.height - m.y));
 		}
 
-		public static void DrawTexture(Rect position, Texture image) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { }
+		public static void DrawTexture(Rect position, Texture image) { Draw(position, image); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Draw(position, image); }
+		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { Draw(position, image); }
 		public static void BeginGroup(Rect position) { }
 		public static void EndGroup() { }
 	}

@@ -148,6 +148,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+		public void SendMessage(string methodName) { Engine.SendMessage(owner, methodName, null); }
 
 		public AudioSource audio { get { return owner.audio; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }

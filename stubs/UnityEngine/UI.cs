@@ -1,6 +1,32 @@
-// Stand-in for the Unity engine: UnityEngine.UI widgets and EventSystems.EventSystem (state only).
+// Stand-in for the Unity engine: UnityEngine.UI widgets, the Events wiring of their handlers and EventSystems.EventSystem (state only).
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+	// A control's wiring to its handlers: the scene builder's listeners stand for the inspector's
+	// persistent calls, so the names of the wired methods can be read back. The game's handlers take
+	// no value, as the inspector may wire one to any event.
+	public class UnityEventBase
+	{
+		readonly List<System.Action> calls = new List<System.Action>();
+		public void AddListener(System.Action call) { calls.Add(call); }
+		protected void Call() { foreach (System.Action call in calls.ToArray()) call(); }
+		public int GetPersistentEventCount() { return calls.Count; }
+		public string GetPersistentMethodName(int index) { return calls[index].Method.Name; }
+	}
+
+	public class UnityEvent : UnityEventBase
+	{
+		public void Invoke() { Call(); }
+	}
+
+	public class UnityEvent<T> : UnityEventBase
+	{
+		public void Invoke(T value) { Call(); }
+	}
+}
 
 namespace UnityEngine.UI
 {
@@ -26,18 +52,15 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour { }
 
-	public class Button : Selectable { }
+	public class Button : Selectable
+	{
+		public readonly UnityEvent onClick = new UnityEvent();
+	}
 
+	// Setting isOn or value to a new value calls the wired handlers, as uGUI does.
 	public class Toggle : Selectable
 	{
-		// The scene's wiring of the toggle to its handler: setting isOn to a new value calls the listeners.
-		public class ToggleEvent
-		{
-			readonly List<System.Action<bool>> calls = new List<System.Action<bool>>();
-			public void AddListener(System.Action<bool> call) { calls.Add(call); }
-			internal void Invoke(bool value) { foreach (System.Action<bool> call in calls.ToArray()) call(value); }
-		}
-		public readonly ToggleEvent onValueChanged = new ToggleEvent();
+		public readonly UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 		bool on;
 		public bool isOn
 		{
@@ -50,11 +73,18 @@ namespace UnityEngine.UI
 	{
 		public float minValue = 0f;
 		public float maxValue = 1f;
+		public readonly UnityEvent<float> onValueChanged = new UnityEvent<float>();
 		float valueField;
 		public float value
 		{
 			get { return valueField; }
-			set { valueField = Mathf.Clamp(value, minValue, maxValue); }
+			set
+			{
+				float v = Mathf.Clamp(value, minValue, maxValue);
+				if (v == valueField) return;
+				valueField = v;
+				onValueChanged.Invoke(v);
+			}
 		}
 	}
 
