@@ -39,7 +39,17 @@ public static class Build
 		return t;
 	}
 
-	public static Sprite BlankSprite() { return new Sprite(); }
+	/// <summary>A blank placeholder sprite, named as the art it stands for.</summary>
+	public static Sprite BlankSprite(string name) { return new Sprite { name = name }; }
+
+	/// <summary>A UI panel (an Image), hidden until the game shows it.</summary>
+	public static GameObject Panel(string name, Transform parent)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<Image>();
+		go.SetActive(false);
+		return go;
+	}
 
 	public static Text UIText(string name, Transform parent, string text = "")
 	{

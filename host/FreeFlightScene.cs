@@ -213,7 +213,7 @@ public static class FreeFlightScene
 
 	static GameObject PauseUI(PauseGui pause, Transform canvas)
 	{
-		GameObject ui = Panel("PauseUI", canvas);
+		GameObject ui = B.Panel("PauseUI", canvas);
 		Transform p = ui.transform;
 		B.UIButton("ResumeButton", p, "Resume", pause.onClick_Resume);
 		pause.buttonRespawn = B.UIButton("RespawnButton", p, "Respawn", pause.onClick_Retry).gameObject;
@@ -230,12 +230,12 @@ public static class FreeFlightScene
 		pause.buttonGyro = gyro.gameObject;
 		pause.buttonResetGyro = B.UIButton("ResetGyroButton", p, "Reset Gyro", pause.onClick_ResetGyro).gameObject;
 		pause.tutorialGyro = B.UIText("TutorialGyro", p, "Gyro control is off in the tutorial").gameObject;
-		pause.ctrlEZ1 = NamedSprite("CtrlJoystickOn");
-		pause.ctrlEZ2 = NamedSprite("CtrlJoystickOff");
-		pause.ctrlHARD1 = NamedSprite("CtrlModeOn");
-		pause.ctrlHARD2 = NamedSprite("CtrlModeOff");
-		pause.ctrlGYRO1 = NamedSprite("CtrlGyroOn");
-		pause.ctrlGYRO2 = NamedSprite("CtrlGyroOff");
+		pause.ctrlEZ1 = B.BlankSprite("CtrlJoystickOn");
+		pause.ctrlEZ2 = B.BlankSprite("CtrlJoystickOff");
+		pause.ctrlHARD1 = B.BlankSprite("CtrlModeOn");
+		pause.ctrlHARD2 = B.BlankSprite("CtrlModeOff");
+		pause.ctrlGYRO1 = B.BlankSprite("CtrlGyroOn");
+		pause.ctrlGYRO2 = B.BlankSprite("CtrlGyroOff");
 
 		pause.textQuality = B.UIText("TextQuality", p, "Quality : Normal");
 		pause.sliderQuality = B.Obj<Slider>("QualitySlider", p);
@@ -248,14 +248,14 @@ public static class FreeFlightScene
 	{
 		win.audioWin = B.Audio(win.gameObject, 2f);
 		win.audioStar = B.Audio(win.gameObject, 1f);
-		GameObject ui = Panel("WinUI", canvas);
+		GameObject ui = B.Panel("WinUI", canvas);
 		Transform p = ui.transform;
 		B.UIText("WinTitle", p, "MISSION COMPLETED");
 		win.Star1 = B.UIImage("Star1", p);
 		win.Star2 = B.UIImage("Star2", p);
 		win.Star3 = B.UIImage("Star3", p);
-		win.StarOn = NamedSprite("StarOn");
-		win.StarOff = NamedSprite("StarOff");
+		win.StarOn = B.BlankSprite("StarOn");
+		win.StarOff = B.BlankSprite("StarOff");
 		win.myScore = B.UIText("Score", p);
 		win.goalScore1 = B.UIText("Goal1", p);
 		win.goalScore2 = B.UIText("Goal2", p);
@@ -268,7 +268,7 @@ public static class FreeFlightScene
 	static GameObject LostUI(LostGui lost, ManageMission manage, Transform canvas)
 	{
 		B.Audio(lost.gameObject, 2f);
-		GameObject ui = Panel("LostUI", canvas);
+		GameObject ui = B.Panel("LostUI", canvas);
 		Transform p = ui.transform;
 		B.UIText("LostTitle", p, "MISSION FAILED");
 		lost.myRetry = B.UIText("Text", B.UIButton("LostRetryButton", p, null, manage.onClickLostEndRetry).transform, "Retry Mission");
@@ -279,7 +279,7 @@ public static class FreeFlightScene
 
 	static GameObject LoadingUI(LoadingMissionGui loading, ManageMission manage, Transform canvas)
 	{
-		GameObject ui = Panel("LoadingMissionUI", canvas);
+		GameObject ui = B.Panel("LoadingMissionUI", canvas);
 
 		loading.UILoadingMission = B.Obj("UILoadingMission", ui.transform);
 		Transform p = loading.UILoadingMission.transform;
@@ -292,8 +292,8 @@ public static class FreeFlightScene
 		loading.Star1 = B.UIImage("Star1", p);
 		loading.Star2 = B.UIImage("Star2", p);
 		loading.Star3 = B.UIImage("Star3", p);
-		loading.StarOn = NamedSprite("StarOn");
-		loading.StarOff = NamedSprite("StarOff");
+		loading.StarOn = B.BlankSprite("StarOn");
+		loading.StarOff = B.BlankSprite("StarOff");
 		loading.goalScore1 = B.UIText("Goal1", p);
 		loading.goalScore2 = B.UIText("Goal2", p);
 		loading.goalScore3 = B.UIText("Goal3", p);
@@ -465,21 +465,6 @@ public static class FreeFlightScene
 		go.transform.position = worldPos;
 		go.AddComponent<MeshRenderer>().material = Mat(name);
 		return go;
-	}
-
-	static GameObject Panel(string name, Transform parent)
-	{
-		GameObject go = B.Obj(name, parent);
-		go.AddComponent<Image>();
-		go.SetActive(false);
-		return go;
-	}
-
-	static Sprite NamedSprite(string name)
-	{
-		Sprite s = B.BlankSprite();
-		s.name = name;
-		return s;
 	}
 
 	static Texture2D Tex(string name)

@@ -46,10 +46,8 @@ public static class GarageScene
 		garage.progressAcc = Bar("Acceleration", stats);
 		garage.progressSpeed = Bar("Speed", stats);
 		garage.progressHand = Bar("Handling", stats);
-		garage.pointOn = B.BlankSprite();
-		garage.pointOn.name = "PointOn";
-		garage.pointOff = B.BlankSprite();
-		garage.pointOff.name = "PointOff";
+		garage.pointOn = B.BlankSprite("PointOn");
+		garage.pointOff = B.BlankSprite("PointOff");
 		garage.allPoints = new System.Collections.Generic.List<Image> { B.UIImage("Point1", canvas), B.UIImage("Point2", canvas), B.UIImage("Point3", canvas) };
 		B.UIButton("PreviousButton", canvas, "<", garage.PreviousCar);
 		B.UIButton("NextButton", canvas, ">", garage.NextCar);
@@ -95,10 +93,8 @@ public static class GarageScene
 
 	static GameObject Panel(string name, Transform parent, string text)
 	{
-		GameObject go = B.Obj(name, parent);
-		go.AddComponent<Image>();
+		GameObject go = B.Panel(name, parent);
 		B.UIText(name.Replace("Panel", "Text"), go.transform, text);
-		go.SetActive(false);
 		return go;
 	}
 

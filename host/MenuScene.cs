@@ -54,9 +54,9 @@ public static class MenuScene
 		B.Audio(menu.gameObject, 120f, true);
 		Transform m = menu.transform;
 		menu.background = B.UIImage("Background", m);
-		menu.background1 = NamedSprite("BackgroundMenu");
-		menu.background2 = NamedSprite("BackgroundPanel");
-		menu.background3 = NamedSprite("BackgroundLoading");
+		menu.background1 = B.BlankSprite("BackgroundMenu");
+		menu.background2 = B.BlankSprite("BackgroundPanel");
+		menu.background3 = B.BlankSprite("BackgroundLoading");
 		menu.IASi6 = adImage.gameObject;
 
 		menu.uiMenu = B.Obj("MenuPanel", m);
@@ -72,36 +72,36 @@ public static class MenuScene
 		B.UIButton("FacebookButton", p, "Facebook", menu.onClickFB);
 		B.UIButton("MoreGamesButton", p, "More games", menu.onClickPub);
 
-		menu.uiOption = Panel("OptionPanel", m);
+		menu.uiOption = B.Panel("OptionPanel", m);
 		menu.optSound = B.UIToggle("SoundToggle", menu.uiOption.transform, "Mute sound", false, menu.onClickOptionSound);
 		menu.optLefthand = B.UIToggle("LefthandToggle", menu.uiOption.transform, "Left hand", false, menu.onClickOptionLefthand);
 		B.UIButton("BackButton", menu.uiOption.transform, "Back", menu.onClickBack);
 
-		menu.uiAbout = Panel("AboutPanel", m);
+		menu.uiAbout = B.Panel("AboutPanel", m);
 		B.UIText("AboutText", menu.uiAbout.transform, "Helicopter by Example Studio: fly over the map, land on the pads and complete the 20 missions.");
 		B.UIButton("BackButton", menu.uiAbout.transform, "Back", menu.onClickBack);
 
 		// Pub holds the cross-promotion box and the quit box; the quit box has a plain and a rate variant.
-		menu.uiPub = Panel("PubPanel", m);
-		menu.uiPubIas = Panel("PubIasBox", menu.uiPub.transform);
+		menu.uiPub = B.Panel("PubPanel", m);
+		menu.uiPubIas = B.Panel("PubIasBox", menu.uiPub.transform);
 		B.UIText("PubText", menu.uiPubIas.transform, "More games from Example Studio");
-		menu.uiPubQuit = Panel("QuitBox", menu.uiPub.transform);
+		menu.uiPubQuit = B.Panel("QuitBox", menu.uiPub.transform);
 		B.UIText("QuitText", menu.uiPubQuit.transform, "Do you really want to quit?");
-		menu.uiPubQuitYN = Panel("QuitDialog", menu.uiPubQuit.transform);
+		menu.uiPubQuitYN = B.Panel("QuitDialog", menu.uiPubQuit.transform);
 		B.UIButton("YesButton", menu.uiPubQuitYN.transform, "Yes", menu.onClickQuitYes);
 		B.UIButton("NoButton", menu.uiPubQuitYN.transform, "No", menu.onClickQuitNo);
-		menu.uiPubQuitYNR = Panel("QuitRateDialog", menu.uiPubQuit.transform);
+		menu.uiPubQuitYNR = B.Panel("QuitRateDialog", menu.uiPubQuit.transform);
 		B.UIButton("YesButton", menu.uiPubQuitYNR.transform, "Yes", menu.onClickQuitYes);
 		B.UIButton("NoButton", menu.uiPubQuitYNR.transform, "No", menu.onClickQuitNo);
 		B.UIButton("RateButton", menu.uiPubQuitYNR.transform, "Rate us 5 stars", menu.onClickQuitRate);
 
-		menu.uiLoading = Panel("LoadingPanel", m);
+		menu.uiLoading = B.Panel("LoadingPanel", m);
 		menu.BtLoading = B.UIButton("LoadingButton", menu.uiLoading.transform, null, null).gameObject;
 		menu.Loading = B.UIText("LoadingText", menu.BtLoading.transform, "LOADING");
 		menu.BtGo = B.UIButton("GoButton", menu.uiLoading.transform, "GO", menu.onClickPlay).gameObject;
 		menu.BtGo.SetActive(false);
 
-		menu.uiAds = Panel("AdsPanel", m);
+		menu.uiAds = B.Panel("AdsPanel", m);
 		B.UIText("AdsText", menu.uiAds.transform, "Advertisement");
 	}
 
@@ -110,20 +110,5 @@ public static class MenuScene
 		GameObject heli = B.Obj(name, parent);
 		heli.AddComponent<MeshRenderer>().material = new Material { name = name + "Body" };
 		return heli.transform;
-	}
-
-	static GameObject Panel(string name, Transform parent)
-	{
-		GameObject go = B.Obj(name, parent);
-		go.AddComponent<Image>();
-		go.SetActive(false);
-		return go;
-	}
-
-	static Sprite NamedSprite(string name)
-	{
-		Sprite s = B.BlankSprite();
-		s.name = name;
-		return s;
 	}
 }

@@ -63,10 +63,8 @@ public static class TankMission
 		main.distanceText = B.UIText("TargetDistance", hud.transform);
 		main.crossHair = B.UIImage("CrossHair", hud.transform).gameObject;
 		main.capture = B.Obj<captureTargeto>("TargetCapture", hud.transform);
-		main.sprite1 = B.BlankSprite();
-		main.sprite1.name = "TargetFar";
-		main.sprite2 = B.BlankSprite();
-		main.sprite2.name = "TargetLocked";
+		main.sprite1 = B.BlankSprite("TargetFar");
+		main.sprite2 = B.BlankSprite("TargetLocked");
 
 		// The rocket launcher: carried by the Player (WeaponSystem fires from it), it fires copies of the Rocket prefab.
 		GameObject launcher = B.Obj("RocketLauncher", r, Vector3.zero);
