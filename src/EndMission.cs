@@ -30,7 +30,7 @@ public class EndMission : MonoBehaviour
 			return;
 		}
 
-		myHeli.ForceStopEngine=true;
+		if(check.gameObject.layer==8) myHeli.ForceStopEngine=true;
 
 		if(check.gameObject.layer==8 && !isFin && myHeli.IsOnGround)
 		{		

@@ -138,6 +138,7 @@ public class FlyingCowMission : MonoBehaviour {
 		this.myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
 		this.myCameraMove = (CameraMove)GameObject.Find("Main Camera").GetComponent(typeof(CameraMove));
 		this.myHeli = GameObject.Find("Player").GetComponent<HelicopterController>();
+		this.myWarn = (Clignote)GameObject.Find("EndMission").GetComponent(typeof(Clignote));
 
 		this.isFinnished = false;
 		

@@ -96,7 +96,7 @@ public class ManageQuality : MonoBehaviour {
 		
 		Anisotropic = true;
 		if(i < 0.5f){
-			Anisotropic = true;
+			Anisotropic = false;
 		}
 		
 		//apply value on all terrain

@@ -128,8 +128,8 @@ public class Menu46 : MonoBehaviour {
 	/// Coming back while the Ads panel is up drops the pending 1.5 s return and goes to the menu at
 	/// once; CancelInvoke clears every pending Invoke on this component.
 	/// </summary>
-	void OnApplicationFocus() {
-		if (StepDraw == "Ads") {
+	void OnApplicationFocus(bool focus) {
+		if (focus && StepDraw == "Ads") {
 			CancelInvoke();
 			SelectUiMenu();
 		}
@@ -431,6 +431,7 @@ public class Menu46 : MonoBehaviour {
 			// or 2, it aborts the load; elsewhere it returns to the menu.
 			if (StepDraw == "Menu" || StepDraw == "Ads") {
 				audioClic.Play();
+				CancelInvoke();
 				SelectUi ("Quit");
 			} else if (StepLoading != 0) {
 				hideAdmob();
@@ -501,13 +502,13 @@ public class Menu46 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows an interstitial when forced, or when nbMissionMenu % PubHz is 1 and one is loaded;
+	/// Shows an interstitial when forced, or when (nbMissionMenu - 1) % PubHz is 0 and one is loaded;
 	/// with PubHz 3 that is counts 1, 4 and 7. If one is due but not loaded, it only starts loading
 	/// and keeps the count, so the next call is due again.
 	/// </summary>
 	private void LoadAndDisplayInt(bool force) {
 		if (admobController != null) {
-			if (force || (Config.nbMissionMenu % Config.PubHz) == 1) {
+			if (force || ((Config.nbMissionMenu - 1) % Config.PubHz) == 0) {
 				if (admobController.isInterstitielLoaded()) {
 					Config.nbMissionMenu++;
 					SelectUi("Ads");

@@ -85,6 +85,7 @@ public class Ombre : MonoBehaviour
 			
 				if(h.distance>20){
 					RaycastNone(h);
+					return;
 				}
 				
 				isWatter=true;
@@ -110,6 +111,7 @@ public class Ombre : MonoBehaviour
 				
 				if(h.distance>20){
 					RaycastNone(h);
+					return;
 				}
 			
 				isWatter=false;

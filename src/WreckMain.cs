@@ -84,6 +84,7 @@ public class WreckMain : MonoBehaviour {
 	
 	public void missionPREOK()
 	{
+		this.ExitSlowMode();
 		this.isFinnished = true;
 		this.myWrite.ecrireTopLeft("Good Job ! Land on the pad", 2, true);
 		this.myBeacon.SetActive(false);

@@ -501,6 +501,7 @@ public class Write : MonoBehaviour {
 	public void InstructionEnd(){
 		isInstruction = false;
 		InstructionCanvas.SetActive(false);
+		audioTypeWriter.Stop();
 	}
 	private void InstructionTypeWriter(){
 		if(msgInstruction.Length == 0 ){ return;}

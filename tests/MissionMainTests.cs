@@ -135,17 +135,25 @@ public class MissionMainTests : GameTest
 			wreck.AddComponent<CanMagnet>();
 
 			Trigger("Yard", m.transform, yard, typeof(WreckEnd));
+			GameObject slow = Build.Obj("SlowYard", m.transform, yard);
+			Build.Box(slow, new Vector3(40f, 20f, 40f), true);
+			slow.AddComponent<WreckSlowmode>().ID = 1;
 			MissionParts.EndPad(m.transform, end, false);
 		}).GetComponent<WreckMain>();
+		HelicopterController heli = Player.GetComponent<HelicopterController>();
+		float top = heli.FORWARD_MAXSPEED;
 		Engine.Run(0.1f);
 		Assert.True(main.myAimant.isMagnet);
 		Assert.Equal(yard, main.myBeacon.transform.position);
 
+		MovePlayer(yard + new Vector3(-15f, 2f, 0f), 0.1f);
+		Assert.Equal(15f, heli.FORWARD_MAXSPEED);
 		MovePlayer(yard + Vector3.up * 2f, 0.1f);
 		Assert.Equal(1f, Config.currentScore2);
 		Assert.False(main.myAimant.isMagnet);
 
 		MovePlayer(end, 1.5f);
+		Assert.Equal(top, heli.FORWARD_MAXSPEED);   // the last drop ends the slow mode
 		Won(1);
 		manage.onClickWinEndMission();
 		Assert.Equal(p + Vector3.left * 50f, Player.position);

@@ -180,6 +180,8 @@ public class WorldBehaviourTests : GameTest
 		Transform player = GameObject.Find("Player").transform;
 		Material shadow = GameObject.Find("OmbreRotate").renderer.material;
 		var dust = Find<ParticleSystem>("DustHeli");
+		GameObject parent = GameObject.Find("OmbreParent");
+		var spray = Find<ParticleEmitter>("WatterPlane");
 		Engine.Run(0.2f);
 		float spinning = dust.emissionRate, ground = shadow.color.a;
 		Engine.Run(2f);
@@ -194,7 +196,10 @@ public class WorldBehaviourTests : GameTest
 		Engine.Run(0.1f);
 		Assert.True(ground > low && low > 0.3f);
 		Assert.Equal(0.3f, shadow.color.a, 3);
-		Assert.False(dust.enableEmission);
+		Assert.False(dust.enableEmission || parent.activeSelf);   // over 20 m up no shadow, on land or on the lake
+		player.position = new Vector3(0f, 30f, -1250f);
+		Engine.Run(0.1f);
+		Assert.False(parent.activeSelf || spray.emit);
 	}
 
 	[Fact]
