@@ -1,4 +1,4 @@
-// FreeFlight scene jobs 7-14, played through the game's own classes as the host builds them.
+// FreeFlight scene jobs, played through the game's own classes as the host builds them.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -62,7 +62,6 @@ public class FreeFlightTests : GameTest
 		return Mathf.DeltaAngle(Player.eulerAngles.y, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg);
 	}
 
-	// Job 7
 	[Fact]
 	public void IntroSkipsOnEscapeControlsFollowASecondLaterAndTheFirstInputStartsPlayWithoutActing()
 	{
@@ -126,7 +125,6 @@ public class FreeFlightTests : GameTest
 		Assert.False(Config.PauseBecauseInterstitial);
 	}
 
-	// Job 8
 	[Fact]
 	public void KeysFlyThroughTheirCurvesAndTheCameraFollowsAndTurnsWithACentreDrag()
 	{
@@ -195,7 +193,7 @@ public class FreeFlightTests : GameTest
 		Assert.Equal(0.2f, spray.position.y, 1);   // on the water surface, under the nose
 	}
 
-	// Job 9 and the pad modes: 0 left pad strafes, right pad turns; 1 the other way; 2 tilt turns and flies forward.
+	// The pad modes: 0 left pad strafes, right pad turns; 1 the other way; 2 tilt turns and flies forward.
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
@@ -264,7 +262,6 @@ public class FreeFlightTests : GameTest
 		Assert.False(fire.isVidange);
 	}
 
-	// Job 10
 	[Fact]
 	public void HudShowsSpeedAltitudeOrGroundedAndTheHorizon()
 	{
@@ -336,7 +333,7 @@ public class FreeFlightTests : GameTest
 		Assert.Equal("Max Speed : " + (max * 3.6f).ToString("F0") + " km/h", menu.Speedtext.text);
 	}
 
-	// Job 11 and the map button, by mouse and by touch.
+	// The map button, by mouse and by touch.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -367,7 +364,6 @@ public class FreeFlightTests : GameTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 12
 	[Fact]
 	public void PauseMenuStopsTimeSetsControlsRespawnsResumesAndLeaves()
 	{
@@ -462,7 +458,6 @@ public class FreeFlightTests : GameTest
 		return new[] { cull[1], cull[4] };
 	}
 
-	// Job 13
 	[Fact]
 	public void BonusStarAddsThreeStarsAndStaysTakenAtTheNextStart()
 	{
@@ -486,7 +481,6 @@ public class FreeFlightTests : GameTest
 		Assert.False(Shown("BonusStar01"));
 	}
 
-	// Job 14
 	[Fact]
 	public void ObjectsShowByDistanceOnceASecondAndTheFrameRateSetsLowFps()
 	{

@@ -1,4 +1,4 @@
-// Garage scene job 6, driven through CamGarage as the host builds it.
+// Garage scene jobs, driven through CamGarage as the host builds it.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 27: GenerateMap's "Generate Map" button writes Minimap.png beside the data folder, a red cross per mission pad.
+// GenerateMap's "Generate Map" button writes Minimap.png beside the data folder, a red cross per mission pad.
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;

@@ -1,4 +1,4 @@
-// Menu scene jobs 1-5, driven through Menu46 and Personalisation as the host builds them.
+// Menu scene jobs, driven through Menu46 and Personalisation as the host builds them.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

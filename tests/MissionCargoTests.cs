@@ -1,4 +1,4 @@
-// Jobs 21, 22, 24, 25: cow rescue (8, 20), cargo drop (13), hijacked tank (10, 17) and boat landing (11),
+// Cow rescue (8, 20), cargo drop (13), hijacked tank (10, 17) and boat landing (11),
 // played in FreeFlight with the host's mission prefabs; the Player is placed where the flight would take it, the
 // game's triggers, mission mains, ManageMission and WinGui do the rest.
 using System.Linq;
@@ -26,7 +26,7 @@ public class MissionCargoTests : MissionTest
 		if (stars > 0) Assert.Equal(stars, Config.winNbStar);
 	}
 
-	// Job 21 and the cow rule (stars collected: >= star3 2 three, >= star2 1 two, else one): the zone around the cow
+	// The cow rule (stars collected: >= star3 2 three, >= star2 1 two, else one): the zone around the cow
 	// slows the copter, the ladder check 12 m above it takes the cow aboard, carried into the farm's drop it lands and wins.
 	[Theory]
 	[InlineData(8, 0, 1)]
@@ -63,7 +63,7 @@ public class MissionCargoTests : MissionTest
 	// Hovers with the magnet (6.7 m under the copter) on the container.
 	static void Grab(CanMagnet can) { Place(can.transform.position + new Vector3(0f, 6.75f, -0.5f), 0.2f); }
 
-	// Job 22 and the cargo rule (no container turned over three stars, else the star collected = star2 1 two, else one):
+	// The cargo rule (no container turned over three stars, else the star collected = star2 1 two, else one):
 	// the magnet grabs a container, the second button drops it, each one carried into the bin counts; all in, landing wins.
 	[Theory]
 	[InlineData(false, false, 3)]
@@ -132,7 +132,7 @@ public class MissionCargoTests : MissionTest
 		return Object.FindObjectsOfType<Rocket>().Single();
 	}
 
-	// Job 24 and the tank rule (whole seconds since Go: <= star3 three, <= star2 two, else one): the second button
+	// The tank rule (whole seconds since Go: <= star3 three, <= star2 two, else one): the second button
 	// fires a rocket from the copter, homing only within autoRocketDist of the tank; two hits destroy it and win.
 	[Theory]
 	[InlineData(10, 0f, 3)]
@@ -168,7 +168,7 @@ public class MissionCargoTests : MissionTest
 		Won(stars);
 	}
 
-	// Job 25 and the boat rule (landed backwards three stars, else whole seconds since the first input <= star2 40 two,
+	// The boat rule (landed backwards three stars, else whole seconds since the first input <= star2 40 two,
 	// else one): the boat sails east; flying over its aft-deck pad does nothing, landing on it wins.
 	[Theory]
 	[InlineData(0f, "NO", 2)]

@@ -1,4 +1,4 @@
-// Jobs 16, 17 and 23: the checkpoint courses (1, 4, 19), the ladder rescue (2, 16) and Tempest Hill (9), each with its win rule.
+// The checkpoint courses (1, 4, 19), the ladder rescue (2, 16) and Tempest Hill (9), each with its win rule.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,7 +16,7 @@ public class MissionCourseTests : MissionTest
 		return d;
 	}
 
-	// Job 16, tutorial (type 33): stars collected give the stars, 1 + one a star (one star taken: the win-dialog test).
+	// Tutorial (type 33): stars collected give the stars, 1 + one a star (one star taken: the win-dialog test).
 	[Theory]
 	[InlineData(0, 1)]
 	[InlineData(2, 3)]
@@ -49,7 +49,7 @@ public class MissionCourseTests : MissionTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 16, timed rings (type 5): within star2 seconds and no ring touched 3 stars, a ring touched 2, too slow 1.
+	// Timed rings (type 5): within star2 seconds and no ring touched 3 stars, a ring touched 2, too slow 1.
 	[Theory]
 	[InlineData(4, false, 0f, 3)]
 	[InlineData(4, true, 0f, 2)]
@@ -83,7 +83,7 @@ public class MissionCourseTests : MissionTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 16: a ring's side reaches out of its gate's trigger, so grazing it on the way through costs the star.
+	// A ring's side reaches out of its gate's trigger, so grazing it on the way through costs the star.
 	[Fact]
 	public void GrazingARingSideWhilePassingThroughTheGateCostsTheStar()
 	{
@@ -104,7 +104,7 @@ public class MissionCourseTests : MissionTest
 		Assert.Equal(2, Config.winNbStar);
 	}
 
-	// Job 17 on mission 16: intro, beacon, slow mode, ladder, the person climbs aboard, back to the pad; one star taken.
+	// The ladder rescue on mission 16: intro, beacon, slow mode, ladder, the person climbs aboard, back to the pad; one star taken.
 	[Fact]
 	public void LadderRescueLowersTheLadderHoldsTheCopterTakesThePersonAboardAndLandingWins()
 	{
@@ -166,7 +166,7 @@ public class MissionCourseTests : MissionTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 17: mission 2's storm blows the copter sideways in the air, under a rainy sky that clears with the mission.
+	// Mission 2's storm blows the copter sideways in the air, under a rainy sky that clears with the mission.
 	[Fact]
 	public void RescueTempestBlowsTheCopterAndTheSkyClearsAfterTheMission()
 	{
@@ -188,7 +188,7 @@ public class MissionCourseTests : MissionTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 23: gusts, the cylinders taken after 3 s on the hilltop, then the pad wins; both stars taken.
+	// Gusts, the cylinders taken after 3 s on the hilltop, then the pad wins; both stars taken.
 	[Fact]
 	public void TempestHillGustsPushLandingOnTheHillTakesTheCylindersAndThePadWins()
 	{

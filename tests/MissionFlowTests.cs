@@ -1,4 +1,4 @@
-// Job 15: the mission flow in FreeFlight (pads, loading screen, Go, win and lost dialogs), as the host builds it.
+// The mission flow in FreeFlight (pads, loading screen, Go, win and lost dialogs), as the host builds it.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

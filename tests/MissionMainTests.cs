@@ -1,4 +1,4 @@
-// Job 26: the mission mains no mission of InitMissions uses, each built as its prefab would hold it
+// The mission mains no mission of InitMissions uses, each built as its prefab would hold it
 // inside the FreeFlight scene and played through its own rule.
 using System;
 using UnityEngine;

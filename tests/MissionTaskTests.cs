@@ -1,4 +1,4 @@
-// Jobs 18-20: escort (3, 12, 18), fire fighting (5, 14), police chase (6), radar find (7) and
+// Escort (3, 12, 18), fire fighting (5, 14), police chase (6), radar find (7) and
 // spotlight find (15), played in FreeFlight with the host's mission prefabs; the Player is placed where
 // the flight would take it, the game's triggers, mission mains, ManageMission, WinGui and LostGui do the rest.
 using UnityEngine;
@@ -38,7 +38,7 @@ public class MissionTaskTests : MissionTest
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	// Job 18 and the escort's rule: the vehicle drives to the finish, which stops it; landing on the pad then wins
+	// The escort's rule: the vehicle drives to the finish, which stops it; landing on the pad then wins
 	// with stars from the largest distance (FollowCar's unit, metres / 1.5): <= star3 three, <= star2 two, else one.
 	[Theory]
 	[InlineData(3, 45f, 3)]    // 30 <= 50
@@ -89,7 +89,7 @@ public class MissionTaskTests : MissionTest
 		Assert.True(Shown("LostUI"));
 	}
 
-	// Job 19 and the fire rule (stars collected: = star3 2 three, = star2 1 two, else one): the bucket fills in the
+	// The fire rule (stars collected: = star3 2 three, = star2 1 two, else one): the bucket fills in the
 	// lake, climbs out full, the second button pours it over each fire until it is out; all out, landing wins.
 	[Theory]
 	[InlineData(5, 2, 3)]
@@ -139,7 +139,7 @@ public class MissionTaskTests : MissionTest
 		Won(id, stars);
 	}
 
-	// Job 20, police chase (6), and the chase rule: the camera within 40 m of the beacon for 5 s (out of range the
+	// Police chase (6), and the chase rule: the camera within 40 m of the beacon for 5 s (out of range the
 	// capture drains) captures the robber; stars from the whole seconds since Go: <= star3 50 three, <= star2 75 two.
 	[Theory]
 	[InlineData(10f, 3)]   // the instruction hides the HUD for the first 10 s
@@ -166,7 +166,7 @@ public class MissionTaskTests : MissionTest
 		Won(6, stars);
 	}
 
-	// Job 20, radar find (7): playerRadar sets the radar's blip speed from the camera's distance to the robber (capped at
+	// Radar find (7): playerRadar sets the radar's blip speed from the camera's distance to the robber (capped at
 	// the radar's range), and the capture, which Write shows for it, wins.
 	[Fact]
 	public void RadarBlipsFasterNearTheRobberAndTheCaptureWins()
@@ -186,7 +186,7 @@ public class MissionTaskTests : MissionTest
 		Won(7, 3);
 	}
 
-	// Job 20, spotlight find (15), and its rule (<= star3 125 three, <= star2 150 two): near the hidden car nothing is
+	// Spotlight find (15), and its rule (<= star3 125 three, <= star2 150 two): near the hidden car nothing is
 	// captured until the marker area (DockerBslow2) starts the search; then 5 s near its goal capture it.
 	[Theory]
 	[InlineData(0f, 3)]

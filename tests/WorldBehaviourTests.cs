@@ -1,4 +1,4 @@
-// Job 28: the world behaviours, each placed in a scene as a designer would and held to its rule.
+// The world behaviours, each placed in a scene as a designer would and held to its rule.
 using System;
 using UnityEngine;
 using Xunit;
