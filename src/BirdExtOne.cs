@@ -33,8 +33,8 @@ public class BirdExtOne : MonoBehaviour
 	private void Start()
 	{
 		this.AnimStep = 0;
-		this.myCount = (float)this.ID;
-		this.myCounter = (float)(this.ID + 1) * 2f;
+		this.myCount = this.ID;
+		this.myCounter = (this.ID + 1) * 2f;
 		this.hauteurOK = false;
 		this.IdleStep = 0;
 		this.thisAudio = base.audio;
@@ -44,7 +44,7 @@ public class BirdExtOne : MonoBehaviour
 		this.myAnim = base.animation;
 		this.myHeli = GameObject.Find("Player").transform;
 		this.myParam2Point = new Param2Point();
-		base.animation["idle1"].time = (float)this.ID;
+		base.animation["idle1"].time = this.ID;
 		this.myAnim.Play("idle1");
 		this.defaultPanLevel = this.thisAudio.panLevel;
 	}
@@ -72,13 +72,11 @@ public class BirdExtOne : MonoBehaviour
 					this.thisAudio.Play();
 				}
 			}
-			bool flag = this.IdleStep == 0 && this.myCount > 6.1f;
-			if (flag)
+			if (this.IdleStep == 0 && this.myCount > 6.1f)
 			{
 				this.IdleStep = 1;
 				this.myCount = 0f;
-				bool flag2 = Utils.nbRandom(2) == 0;
-				if (flag2)
+				if (Utils.nbRandom(2) == 0)
 				{
 					this.myAnim.CrossFade("idle2");
 				}
@@ -89,17 +87,15 @@ public class BirdExtOne : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = this.IdleStep == 1 && this.myCount > 0.5f;
-				if (flag3)
+				if (this.IdleStep == 1 && this.myCount > 0.5f)
 				{
 					this.IdleStep = 0;
 					this.myCount = 0f;
 					this.myAnim.CrossFade("idle1");
 				}
 			}
-			float num = Vector3.Distance(this.myHeli.position, this.thisTransform.position);
-			bool flag4 = !this.isOut && num < this.MinDistance;
-			if (flag4)
+			float distance = Vector3.Distance(this.myHeli.position, this.thisTransform.position);
+			if (!this.isOut && distance < this.MinDistance)
 			{
 				this.currentGoal = this.firstCHECK.position;
 				this.hauteurOK = false;
@@ -108,8 +104,7 @@ public class BirdExtOne : MonoBehaviour
 				this.myCount = 0f;
 				this.IdleStep = 0;
 				this.myCounter = 0f;
-				bool isPlaying2 = this.thisAudio.isPlaying;
-				if (isPlaying2)
+				if (this.thisAudio.isPlaying)
 				{
 					this.thisAudio.Stop();
 				}
@@ -121,8 +116,7 @@ public class BirdExtOne : MonoBehaviour
 			}
 			else
 			{
-				bool flag5 = this.isOut && num < this.MinDistance;
-				if (flag5)
+				if (this.isOut && distance < this.MinDistance)
 				{
 					this.currentGoal = this.verylastCHECK.position;
 					this.hauteurOK = false;
@@ -131,8 +125,7 @@ public class BirdExtOne : MonoBehaviour
 					this.myCount = 0f;
 					this.IdleStep = 0;
 					this.myCounter = 0f;
-					bool isPlaying3 = this.thisAudio.isPlaying;
-					if (isPlaying3)
+					if (this.thisAudio.isPlaying)
 					{
 						this.thisAudio.Stop();
 					}
@@ -145,12 +138,10 @@ public class BirdExtOne : MonoBehaviour
 		}
 		case 2:
 		{
-			bool flag6 = this.IdleStep == 0;
-			if (flag6)
+			if (this.IdleStep == 0)
 			{
 				this.myCount += Time.fixedDeltaTime;
-				bool flag7 = this.myCount > 0.6f;
-				if (flag7)
+				if (this.myCount > 0.6f)
 				{
 					this.IdleStep = 1;
 					this.myAnim.CrossFade("fly");
@@ -163,11 +154,9 @@ public class BirdExtOne : MonoBehaviour
 			}
 			else
 			{
-				bool flag8 = this.IdleStep == 1 && this.myParam2Point.distanceXZ < 6f;
-				if (flag8)
+				if (this.IdleStep == 1 && this.myParam2Point.distanceXZ < 6f)
 				{
-					bool flag9 = this.currentGoal == this.firstCHECK.position;
-					if (flag9)
+					if (this.currentGoal == this.firstCHECK.position)
 					{
 						this.currentGoal = this.verylastCHECK.position;
 						this.hauteurOK = false;
@@ -182,8 +171,7 @@ public class BirdExtOne : MonoBehaviour
 				}
 				else
 				{
-					bool flag10 = this.IdleStep == 2 && this.myParam2Point.distanceXZ < 1f;
-					if (flag10)
+					if (this.IdleStep == 2 && this.myParam2Point.distanceXZ < 1f)
 					{
 						this.tmpAngle = this.thisTransform.eulerAngles;
 						this.tmpAngle.z = 0f;
@@ -198,12 +186,10 @@ public class BirdExtOne : MonoBehaviour
 			}
 			this.myParam2Point.calculParam(this.thisTransform.position, this.currentGoal, this.thisTransform.eulerAngles.y);
 			this.tmpAngle = this.thisTransform.eulerAngles;
-			bool flag11 = (double)this.myParam2Point.angleXZ < 0.0;
-			if (flag11)
+			if (this.myParam2Point.angleXZ < 0f)
 			{
 				this.tmpAngle.y = this.thisTransform.eulerAngles.y - this.RotateY * Time.fixedDeltaTime;
-				bool flag12 = Mathf.Abs(this.tmpAngle.z + this.myParam2Point.angleXZ) > 10f;
-				if (flag12)
+				if (Mathf.Abs(this.tmpAngle.z + this.myParam2Point.angleXZ) > 10f)
 				{
 					this.tmpAngle.z += 70f * Time.fixedDeltaTime;
 				}
@@ -215,8 +201,7 @@ public class BirdExtOne : MonoBehaviour
 			else
 			{
 				this.tmpAngle.y = this.thisTransform.eulerAngles.y + this.RotateY * Time.fixedDeltaTime;
-				bool flag13 = Mathf.Abs(this.tmpAngle.z + this.myParam2Point.angleXZ) > 10f;
-				if (flag13)
+				if (Mathf.Abs(this.tmpAngle.z + this.myParam2Point.angleXZ) > 10f)
 				{
 					this.tmpAngle.z -= 70f * Time.fixedDeltaTime;
 				}
@@ -224,24 +209,20 @@ public class BirdExtOne : MonoBehaviour
 			}
 			this.thisTransform.eulerAngles = this.tmpAngle;
 			this.moveVel = this.thisTransform.position;
-			this.moveVel.x = this.moveVel.x + this.vitesseZ * Time.fixedDeltaTime * Mathf.Sin(this.thisTransform.eulerAngles.y * 0.0174532924f);
-			this.moveVel.z = this.moveVel.z + this.vitesseZ * Time.fixedDeltaTime * Mathf.Cos(this.thisTransform.eulerAngles.y * 0.0174532924f);
-			bool flag14 = this.IdleStep == 0;
-			if (flag14)
+			this.moveVel.x = this.moveVel.x + this.vitesseZ * Time.fixedDeltaTime * Mathf.Sin(this.thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+			this.moveVel.z = this.moveVel.z + this.vitesseZ * Time.fixedDeltaTime * Mathf.Cos(this.thisTransform.eulerAngles.y * Mathf.Deg2Rad);
+			if (this.IdleStep == 0)
 			{
 				this.moveVel.y = this.moveVel.y + 3f * Time.fixedDeltaTime;
 			}
 			else
 			{
-				bool flag15 = !this.hauteurOK;
-				if (flag15)
+				if (!this.hauteurOK)
 				{
-					bool flag16 = this.moveVel.y < this.currentGoal.y;
-					if (flag16)
+					if (this.moveVel.y < this.currentGoal.y)
 					{
 						this.moveVel.y = this.moveVel.y + this.HauteurY * Time.fixedDeltaTime;
-						bool flag17 = this.moveVel.y > this.currentGoal.y;
-						if (flag17)
+						if (this.moveVel.y > this.currentGoal.y)
 						{
 							this.hauteurOK = true;
 							this.moveVel.y = this.currentGoal.y;
@@ -249,12 +230,10 @@ public class BirdExtOne : MonoBehaviour
 					}
 					else
 					{
-						bool flag18 = this.moveVel.y > this.currentGoal.y;
-						if (flag18)
+						if (this.moveVel.y > this.currentGoal.y)
 						{
 							this.moveVel.y = this.moveVel.y - this.HauteurY * Time.fixedDeltaTime;
-							bool flag19 = this.moveVel.y < this.currentGoal.y;
-							if (flag19)
+							if (this.moveVel.y < this.currentGoal.y)
 							{
 								this.hauteurOK = true;
 								this.moveVel.y = this.currentGoal.y;

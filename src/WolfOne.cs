@@ -35,18 +35,14 @@ public class WolfOne : MonoBehaviour
 	
 	private void FixedUpdate()
 	{
-		bool flag = Config.Step != 1 || this.isOut;
-		if (!flag)
+		if (Config.Step == 1 && !this.isOut)
 		{
-			bool flag2 = this.stepAnim == 0;
-			if (!flag2)
+			if (this.stepAnim != 0)
 			{
-				bool flag3 = this.stepAnim == 1;
-				if (flag3)
+				if (this.stepAnim == 1)
 				{
 					this.countTime += Time.fixedDeltaTime;
-					bool flag4 = this.countTime >= 0.7f;
-					if (flag4)
+					if (this.countTime >= 0.7f)
 					{
 						this.stepAnim = 0;
 						this.myAnim.CrossFade(this.SheepOrWolfAnim("idle"));
@@ -54,20 +50,16 @@ public class WolfOne : MonoBehaviour
 				}
 				else
 				{
-					bool flag5 = this.stepAnim == 2;
-					if (flag5)
+					if (this.stepAnim == 2)
 					{
-						float num = this.moveGo(this.vGoal);
-						bool flag6 = num < this.currentCheck.minDistanceOK;
-						if (flag6)
+						float distance = this.moveGo(this.vGoal);
+						if (distance < this.currentCheck.minDistanceOK)
 						{
-							bool flag7 = this.currentCheck.nextId != null;
-							if (flag7)
+							if (this.currentCheck.nextId != null)
 							{
 								this.currentCheck = this.currentCheck.nextId;
 								this.vGoal = this.currentCheck.transform.position;
-								bool flag8 = Config.currentMISSION.opt1 == 2f;
-								if (flag8)
+								if (Config.currentMISSION.opt1 == 2f)
 								{
 									this.stepAnim = 0;
 									this.myAnim.CrossFade(this.SheepOrWolfAnim("idle"));
@@ -91,16 +83,14 @@ public class WolfOne : MonoBehaviour
 	
 	public void GoNextCheck()
 	{
-		bool flag = this.stepAnim == 2;
-		if (!flag)
+		if (this.stepAnim != 2)
 		{
 			this.check += 1;
 			this.isAlmostOut = true;
 			this.stepAnim = 2;
 			this.myAnim.CrossFade(this.SheepOrWolfAnim("run"));
 			this.currentSpeedMove = 0f;
-			bool flag2 = Config.currentMISSION.opt1 == 2f;
-			if (flag2)
+			if (Config.currentMISSION.opt1 == 2f)
 			{
 				base.audio.Play();
 			}
@@ -109,14 +99,12 @@ public class WolfOne : MonoBehaviour
 	
 	public void Attack()
 	{
-		bool flag = this.stepAnim == 1 || this.stepAnim == 2;
-		if (!flag)
+		if (this.stepAnim != 1 && this.stepAnim != 2)
 		{
 			this.stepAnim = 1;
 			this.countTime = 0f;
 			this.myAnim.CrossFade(this.SheepOrWolfAnim("attack"));
-			bool flag2 = Config.currentMISSION.opt1 == 1f;
-			if (flag2)
+			if (Config.currentMISSION.opt1 == 1f)
 			{
 				base.audio.Play();
 			}
@@ -126,12 +114,12 @@ public class WolfOne : MonoBehaviour
 	private float moveGo(Vector3 goal)
 	{
 		this.myParam2Point.calculParam(this.thisTransform.position, this.vGoal, this.thisTransform.eulerAngles.y);
-		float num = Mathf.Clamp(this.myParam2Point.distanceXZ / 45f, -this.MAXSPEED, this.MAXSPEED);
-		float num2 = Mathf.Clamp(this.myParam2Point.angleXZ / 45f, -this.MAXTURN, this.MAXTURN);
-		this.currentSpeedMove = Mathf.Lerp(this.currentSpeedMove, num, Time.fixedDeltaTime * 6f);
+		float speed = Mathf.Clamp(this.myParam2Point.distanceXZ / 45f, -this.MAXSPEED, this.MAXSPEED);
+		float turn = Mathf.Clamp(this.myParam2Point.angleXZ / 45f, -this.MAXTURN, this.MAXTURN);
+		this.currentSpeedMove = Mathf.Lerp(this.currentSpeedMove, speed, Time.fixedDeltaTime * 6f);
 		this.thisRigidbody.MovePosition(this.thisTransform.position + this.thisTransform.TransformDirection(new Vector3(0f, 0f, this.currentSpeedMove)));
 		Vector3 eulerAngles = this.thisTransform.eulerAngles;
-		eulerAngles.y += num2;
+		eulerAngles.y += turn;
 		this.thisRigidbody.MoveRotation(Quaternion.Euler(eulerAngles));
 		return this.myParam2Point.distanceXZ;
 	}
@@ -147,11 +135,9 @@ public class WolfOne : MonoBehaviour
 	
 	private void OnCollisionEnter(Collision check)
 	{
-		bool flag = Config.Step != 1 || this.isOut;
-		if (!flag)
+		if (Config.Step == 1 && !this.isOut)
 		{
-			bool flag2 = check.gameObject.layer == 8;
-			if (flag2)
+			if (check.gameObject.layer == 8)
 			{
 				this.myMission.TouchObject();
 				this.Death();
@@ -161,12 +147,10 @@ public class WolfOne : MonoBehaviour
 	
 	private string SheepOrWolfAnim(string anim)
 	{
-		bool flag = anim == "idle";
 		string result;
-		if (flag)
+		if (anim == "idle")
 		{
-			bool flag2 = Config.currentMISSION.opt1 == 1f;
-			if (flag2)
+			if (Config.currentMISSION.opt1 == 1f)
 			{
 				result = "idleLookAround";
 			}
@@ -177,18 +161,15 @@ public class WolfOne : MonoBehaviour
 		}
 		else
 		{
-			bool flag3 = anim == "run";
-			if (flag3)
+			if (anim == "run")
 			{
-				bool flag4 = Config.currentMISSION.opt1 == 1f;
-				if (flag4)
+				if (Config.currentMISSION.opt1 == 1f)
 				{
 					result = "run";
 				}
 				else
 				{
-					bool flag5 = this.check == 1;
-					if (flag5)
+					if (this.check == 1)
 					{
 						this.MAXSPEED = 0.11f;
 						result = "run";
@@ -202,11 +183,9 @@ public class WolfOne : MonoBehaviour
 			}
 			else
 			{
-				bool flag6 = anim == "death";
-				if (flag6)
+				if (anim == "death")
 				{
-					bool flag7 = Config.currentMISSION.opt1 == 1f;
-					if (flag7)
+					if (Config.currentMISSION.opt1 == 1f)
 					{
 						result = "death";
 					}
@@ -217,11 +196,9 @@ public class WolfOne : MonoBehaviour
 				}
 				else
 				{
-					bool flag8 = anim == "attack";
-					if (flag8)
+					if (anim == "attack")
 					{
-						bool flag9 = Config.currentMISSION.opt1 == 1f;
-						if (flag9)
+						if (Config.currentMISSION.opt1 == 1f)
 						{
 							result = "standBite";
 						}
