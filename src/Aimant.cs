@@ -15,7 +15,7 @@ public class Aimant : MonoBehaviour {
 	{
 		this.myGui = (ManageGUI)GameObject.Find("GuiControl").GetComponent(typeof(ManageGUI));
 		this.AttachedObj = new List<CanMagnet>();
-		this.Target = (Transform)GameObject.Find("PlayerLadder").transform;
+		this.Target = GameObject.Find("PlayerLadder").transform;
 	}
 
 	// Use this for initialization
@@ -25,7 +25,7 @@ public class Aimant : MonoBehaviour {
 		//use only with wreck mission
 		if(Config.currentMISSION.Type == 37) // wreck
 		{
-			myWreckMission = (WreckMain)GameObject.Find("Mission").GetComponent<WreckMain>();
+			myWreckMission = GameObject.Find("Mission").GetComponent<WreckMain>();
 		}
 	}
 	void OnCollisionEnter(Collision check)

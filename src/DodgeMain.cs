@@ -21,7 +21,7 @@ public class DodgeMain : MonoBehaviour {
 	{
 		if(Config.Step == 1)
 		{
-			Config.currentScore = (float)this.aicars.Count;
+			Config.currentScore = this.aicars.Count;
 		}
 	}
 	public void CollisionAi(AIMain aicar)

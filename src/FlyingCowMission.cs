@@ -142,7 +142,6 @@ public class FlyingCowMission : MonoBehaviour {
 
 		this.isFinnished = false;
 		
-		PlayerMoveCopter2 myPlayerCopter = (PlayerMoveCopter2)GameObject.Find("Player").GetComponent(typeof(PlayerMoveCopter2));
 		this.maxSpeed = this.myHeli.FORWARD_MAXSPEED;
 	}
 	void Start () {

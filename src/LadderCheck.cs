@@ -12,7 +12,7 @@ public class LadderCheck : MonoBehaviour {
 	private Vector3 tmp = Vector3.zero;
 	
 	void Start() {
-		myMission = ((GameObject)transform.parent.gameObject).GetComponent<RescueHeli> ();
+		myMission = transform.parent.gameObject.GetComponent<RescueHeli> ();
 		myHeli = GameObject.Find ("Player").transform;
 	}
 

@@ -108,7 +108,7 @@ public partial class ManageGUI : UnityEngine.MonoBehaviour {
         this.buttonMap.myRect = new UnityEngine.Rect(UnityEngine.Screen.width - num5, UnityEngine.Screen.height - num5, num5, num5);
         this.buttonMap.StartMe();
         this.myMap.StartMe();
-        this.guiCenterPad.pixelInset = new UnityEngine.Rect((this.size_Pad + this.pad_32) * 1.2f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width - ((this.size_Pad + this.pad_32) * 1.2f) * 2f, (float)UnityEngine.Screen.height / 2f);
+        this.guiCenterPad.pixelInset = new UnityEngine.Rect((this.size_Pad + this.pad_32) * 1.2f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width - ((this.size_Pad + this.pad_32) * 1.2f) * 2f, UnityEngine.Screen.height / 2f);
         this.padCenterPad.StartMe();
         this.rectPause = new UnityEngine.Rect(0f, 0f, this.size_CameraX, this.size_CameraX);
         this.rectCam = new UnityEngine.Rect(this.size_CameraX * 1.2f, 0, this.size_CameraX, this.size_CameraX);

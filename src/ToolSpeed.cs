@@ -39,7 +39,7 @@ public class ToolSpeed : MonoBehaviour {
 	void OnGUI() {
 
 		// draw the meter.
-		GUI.skin =(GUISkin) Config.guiskin;
+		GUI.skin = Config.guiskin;
 		GUI.DrawTexture(rectInit, tacho_texture);
 
 		// draw some text

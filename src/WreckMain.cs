@@ -28,7 +28,7 @@ public class WreckMain : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		this.myGui = (ManageGUI)GameObject.Find("GuiControl").GetComponent(typeof(ManageGUI));
-		this.allChildren = (CanMagnet[])GameObject.Find("AllMagnet").GetComponentsInChildren<CanMagnet>();
+		this.allChildren = GameObject.Find("AllMagnet").GetComponentsInChildren<CanMagnet>();
 		this.myWrite = (Write)GameObject.Find("Main Camera").GetComponent(typeof(Write));
 		this.myCameraMove = (CameraMove)GameObject.Find("Main Camera").GetComponent(typeof(CameraMove));
 		this.myHeli = GameObject.Find("Player").GetComponent<HelicopterController>();

@@ -171,7 +171,7 @@ public class MissionCourseTests : MissionTest
 	public void RescueTempestBlowsTheCopterAndTheSkyClearsAfterTheMission()
 	{
 		Begin();
-		GameObject root = Launch(2);
+		Launch(2);
 		Assert.True(Shown("SkyRain"));
 		Assert.False(Shown("SkyNorm"));
 		Engine.Run(2.1f);

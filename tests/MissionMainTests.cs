@@ -31,7 +31,7 @@ public class MissionMainTests : GameTest
 			build(mission);
 			return root;
 		});
-		return ((GameObject)UnityEngine.Object.Instantiate(prefab)).transform.Find("Mission").gameObject;
+		return UnityEngine.Object.Instantiate(prefab).transform.Find("Mission").gameObject;
 	}
 
 	static Transform Player => GameObject.Find("Player").transform;

@@ -158,7 +158,7 @@ public static class CargoMissions
 		}
 
 		// The magnet under the copter (Aimant, layer 9), with its reach zone (layer 14) that tints the container below it.
-		Aimant magnet = HookRig(r, out GameObject rope);
+		Aimant magnet = HookRig(r, out _);
 		main.myAimant = magnet;
 		GameObject reach = B.Obj("MagnetReach", magnet.transform, new Vector3(0, -2, 0));
 		B.Box(reach, new Vector3(6, 6, 6), true, 14);

@@ -213,7 +213,7 @@ namespace UnityEngine
 		}
 		internal static void CancelInvokes(MonoBehaviour target, string method)
 		{
-			invokes.RemoveAll(i => i.target == (Object)target && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
 		}
 		static void RunInvokes()
 		{
