@@ -33,8 +33,8 @@ public partial class LostGui : UnityEngine.MonoBehaviour {
         (this.audio).Play();
         this.myWrite.ecrireMission("Mission  Failed", 1);
         this.i6Ads = (UnityEngine.GUITexture)this.IASi6.GetComponent(typeof(UnityEngine.GUITexture));
-        float num = 250f * Config.WidthRatio;
-        this.i6Ads.pixelInset = new UnityEngine.Rect((6) * Config.WidthRatio, (UnityEngine.Screen.height - num) - (Config.WidthRatio * 6), num, num);
+        float adSize = 250f * Config.WidthRatio;
+        this.i6Ads.pixelInset = new UnityEngine.Rect((6) * Config.WidthRatio, (UnityEngine.Screen.height - adSize) - (Config.WidthRatio * 6), adSize, adSize);
         // Google Analytics
         GoogleAnalytics.Instance.LogEvent("Mission Failed", "Level " + Config.nbMission, string.Empty, 0);
         

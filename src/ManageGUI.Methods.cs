@@ -1,6 +1,6 @@
 public partial class ManageGUI : UnityEngine.MonoBehaviour {
     private void Awake() {
-        float num = 0f;
+        float bottomOffset = 0f;
         this.LadderOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/ladder0");
         this.LadderOn = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/ladder1");
         this.BucketOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/bucket0");
@@ -10,62 +10,62 @@ public partial class ManageGUI : UnityEngine.MonoBehaviour {
         this.RocketOff = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/rocket0");
         this.RocketOn = (UnityEngine.Texture2D)UnityEngine.Resources.Load("img/rocket1");
         
-        float num2 = Config.WidthRatio;
-        float num3 = Config.HeightRatio;
-        this.size_Pad = 203 * num2;
-        this.size_OneBTX = 80 * num2;
-        this.size_CameraX = 60 * num2;
-        this.size_FireX = 150 * num2;
-        this.size_FireY = 70 * num3;
-        this.pad_8 = 8 * num2;
-        this.padY_8 = 8 * num3;
-        this.pad_16 = 16 * num3;
-        this.pad_20 = 20 * num3;
-        this.pad_32 = 32 * num2;
-        this.pad_40 = 40 * num2;
+        float scaleX = Config.WidthRatio;
+        float scaleY = Config.HeightRatio;
+        this.size_Pad = 203 * scaleX;
+        this.size_OneBTX = 80 * scaleX;
+        this.size_CameraX = 60 * scaleX;
+        this.size_FireX = 150 * scaleX;
+        this.size_FireY = 70 * scaleY;
+        this.pad_8 = 8 * scaleX;
+        this.padY_8 = 8 * scaleY;
+        this.pad_16 = 16 * scaleY;
+        this.pad_20 = 20 * scaleY;
+        this.pad_32 = 32 * scaleX;
+        this.pad_40 = 40 * scaleX;
         if (Config.Tablette) {
-            num2 = (1.6f * Config.screenDPI) / 164;
-            num3 = (1.6f * Config.screenDPI) / 164;
-            this.size_Pad = UnityEngine.Mathf.Min(this.size_Pad, 140 * num2);
-            this.size_OneBTX = UnityEngine.Mathf.Min(this.size_OneBTX, 71 * num2);
-            this.size_CameraX = UnityEngine.Mathf.Min(this.size_CameraX, 50 * num2);
-            this.size_FireX = UnityEngine.Mathf.Min(this.size_FireX, 130 * num2);
-            this.size_FireY = UnityEngine.Mathf.Min(this.size_FireY, 61 * num3);
-            this.pad_8 = UnityEngine.Mathf.Min(this.pad_8, 8 * num2);
-            this.pad_16 = UnityEngine.Mathf.Min(this.pad_16, 16 * num3);
-            this.pad_20 = UnityEngine.Mathf.Min(this.pad_20, 20 * num3);
-            this.pad_32 = UnityEngine.Mathf.Min(this.pad_32, 32 * num2);
-            this.pad_40 = UnityEngine.Mathf.Min(this.pad_40, 40 * num2);
+            scaleX = (1.6f * Config.screenDPI) / 164;
+            scaleY = (1.6f * Config.screenDPI) / 164;
+            this.size_Pad = UnityEngine.Mathf.Min(this.size_Pad, 140 * scaleX);
+            this.size_OneBTX = UnityEngine.Mathf.Min(this.size_OneBTX, 71 * scaleX);
+            this.size_CameraX = UnityEngine.Mathf.Min(this.size_CameraX, 50 * scaleX);
+            this.size_FireX = UnityEngine.Mathf.Min(this.size_FireX, 130 * scaleX);
+            this.size_FireY = UnityEngine.Mathf.Min(this.size_FireY, 61 * scaleY);
+            this.pad_8 = UnityEngine.Mathf.Min(this.pad_8, 8 * scaleX);
+            this.pad_16 = UnityEngine.Mathf.Min(this.pad_16, 16 * scaleY);
+            this.pad_20 = UnityEngine.Mathf.Min(this.pad_20, 20 * scaleY);
+            this.pad_32 = UnityEngine.Mathf.Min(this.pad_32, 32 * scaleX);
+            this.pad_40 = UnityEngine.Mathf.Min(this.pad_40, 40 * scaleX);
         }
         if (Config.MiniTablette) {
-            num2 = (1.6f * Config.screenDPI) / 306;
-            num3 = (1.6f * Config.screenDPI) / 306;
-            this.size_Pad = UnityEngine.Mathf.Min(this.size_Pad, 190 * num2);
-            this.size_OneBTX = UnityEngine.Mathf.Min(this.size_OneBTX, 80 * num2);
-            this.size_CameraX = UnityEngine.Mathf.Min(this.size_CameraX, 60 * num2);
-            this.size_FireX = UnityEngine.Mathf.Min(this.size_FireX, 150 * num2);
-            this.size_FireY = UnityEngine.Mathf.Min(this.size_FireY, 70 * num3);
-            this.pad_8 = UnityEngine.Mathf.Min(this.pad_8, 8 * num2);
-            this.padY_8 = UnityEngine.Mathf.Min(this.padY_8, 8 * num3);
-            this.pad_16 = UnityEngine.Mathf.Min(this.pad_16, 16 * num3);
-            this.pad_20 = UnityEngine.Mathf.Min(this.pad_20, 20 * num3);
-            this.pad_32 = UnityEngine.Mathf.Min(this.pad_32, 32 * num2);
-            this.pad_40 = UnityEngine.Mathf.Min(this.pad_40, 40 * num2);
+            scaleX = (1.6f * Config.screenDPI) / 306;
+            scaleY = (1.6f * Config.screenDPI) / 306;
+            this.size_Pad = UnityEngine.Mathf.Min(this.size_Pad, 190 * scaleX);
+            this.size_OneBTX = UnityEngine.Mathf.Min(this.size_OneBTX, 80 * scaleX);
+            this.size_CameraX = UnityEngine.Mathf.Min(this.size_CameraX, 60 * scaleX);
+            this.size_FireX = UnityEngine.Mathf.Min(this.size_FireX, 150 * scaleX);
+            this.size_FireY = UnityEngine.Mathf.Min(this.size_FireY, 70 * scaleY);
+            this.pad_8 = UnityEngine.Mathf.Min(this.pad_8, 8 * scaleX);
+            this.padY_8 = UnityEngine.Mathf.Min(this.padY_8, 8 * scaleY);
+            this.pad_16 = UnityEngine.Mathf.Min(this.pad_16, 16 * scaleY);
+            this.pad_20 = UnityEngine.Mathf.Min(this.pad_20, 20 * scaleY);
+            this.pad_32 = UnityEngine.Mathf.Min(this.pad_32, 32 * scaleX);
+            this.pad_40 = UnityEngine.Mathf.Min(this.pad_40, 40 * scaleX);
         }
 
         if (Config.Mini) {
-            num2 = 1 * num2;
-            num3 = 1 * num3;
-            this.size_Pad = 210 * num2;
-            this.size_OneBTX = 80 * num2;
-            this.size_CameraX = 60 * num2;
-            this.size_FireX = 165 * num2;
-            this.size_FireY = 77 * num3;
-            this.pad_8 = 8 * num2;
-            this.pad_16 = 15 * num3;
-            this.pad_20 = 18 * num3;
-            this.pad_32 = 20 * num2;
-            this.pad_40 = 38 * num2;
+            scaleX = 1 * scaleX;
+            scaleY = 1 * scaleY;
+            this.size_Pad = 210 * scaleX;
+            this.size_OneBTX = 80 * scaleX;
+            this.size_CameraX = 60 * scaleX;
+            this.size_FireX = 165 * scaleX;
+            this.size_FireY = 77 * scaleY;
+            this.pad_8 = 8 * scaleX;
+            this.pad_16 = 15 * scaleY;
+            this.pad_20 = 18 * scaleY;
+            this.pad_32 = 20 * scaleX;
+            this.pad_40 = 38 * scaleX;
         }
 
         this.AllControls = UnityEngine.GameObject.Find("AllControls");
@@ -86,26 +86,26 @@ public partial class ManageGUI : UnityEngine.MonoBehaviour {
         this.guiBreak.color = color;
         this.size_AccY = this.size_Pad * 1.27f;
         this.size_AccX = this.size_AccY * 0.62f;
-        float num4 = this.pad_32;
+        float posX = this.pad_32;
         if (Config.leftHand) {
-            num4 = (UnityEngine.Screen.width - this.pad_32) - this.size_AccX;
+            posX = (UnityEngine.Screen.width - this.pad_32) - this.size_AccX;
         }
-        this.guiLeftPad.pixelInset = new UnityEngine.Rect(num4, this.pad_16 + num, this.size_AccX, this.size_AccY);
+        this.guiLeftPad.pixelInset = new UnityEngine.Rect(posX, this.pad_16 + bottomOffset, this.size_AccX, this.size_AccY);
         this.padLeftPad.StartMe(this.size_Pad);
-        num4 = UnityEngine.Screen.width - this.size_Pad - this.pad_32;
+        posX = UnityEngine.Screen.width - this.size_Pad - this.pad_32;
         if (Config.leftHand) {
-            num4 = this.pad_32;
+            posX = this.pad_32;
         }
-        this.guiRightPad.pixelInset = new UnityEngine.Rect(num4, this.pad_32 + num, this.size_Pad, this.size_Pad);
+        this.guiRightPad.pixelInset = new UnityEngine.Rect(posX, this.pad_32 + bottomOffset, this.size_Pad, this.size_Pad);
         this.padRightPad.StartMe(this.size_Pad);
-        num4 = (this.pad_32 + this.size_AccX) + this.pad_32;
+        posX = (this.pad_32 + this.size_AccX) + this.pad_32;
         if (Config.leftHand) {
-            num4 = UnityEngine.Screen.width - this.size_AccX - this.pad_32 - this.pad_32 - (this.size_OneBTX * 1.2f);
+            posX = UnityEngine.Screen.width - this.size_AccX - this.pad_32 - this.pad_32 - (this.size_OneBTX * 1.2f);
         }
-        this.guiBreak.pixelInset = new UnityEngine.Rect(num4, this.pad_32 + num, this.size_OneBTX * 1.2f, this.size_OneBTX * 1.2f);
+        this.guiBreak.pixelInset = new UnityEngine.Rect(posX, this.pad_32 + bottomOffset, this.size_OneBTX * 1.2f, this.size_OneBTX * 1.2f);
         this.buttonBreak.StartMe();
-        float num5 = this.size_Pad * 0.72f;
-        this.buttonMap.myRect = new UnityEngine.Rect(UnityEngine.Screen.width - num5, UnityEngine.Screen.height - num5, num5, num5);
+        float mapSize = this.size_Pad * 0.72f;
+        this.buttonMap.myRect = new UnityEngine.Rect(UnityEngine.Screen.width - mapSize, UnityEngine.Screen.height - mapSize, mapSize, mapSize);
         this.buttonMap.StartMe();
         this.myMap.StartMe();
         this.guiCenterPad.pixelInset = new UnityEngine.Rect((this.size_Pad + this.pad_32) * 1.2f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width - ((this.size_Pad + this.pad_32) * 1.2f) * 2f, UnityEngine.Screen.height / 2f);

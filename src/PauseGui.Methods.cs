@@ -144,15 +144,15 @@ public partial class PauseGui : UnityEngine.MonoBehaviour {
     }
 
     public void onClick_Quality() {
-        float num = this.sliderQuality.value;
-        if (num < 0.33333334f) {
+        float quality = this.sliderQuality.value;
+        if (quality < 0.33333334f) {
             Config.Quality = -1;
             this.myQuality.SetQuality(0f);
             UnityEngine.PlayerPrefs.SetInt("quality", Config.Quality);
             UnityEngine.PlayerPrefs.Save();
             this.textQuality.text = "Quality : Fast";
         }
-        else if (num > 0.6666667f) {
+        else if (quality > 0.6666667f) {
             Config.Quality = 1;
             this.myQuality.SetQuality(1f);
             UnityEngine.PlayerPrefs.SetInt("quality", Config.Quality);
@@ -190,8 +190,8 @@ public partial class PauseGui : UnityEngine.MonoBehaviour {
             this.GetComponentInParent<ManageDialog>().showPause(true);
             
             this.i6Ads = (UnityEngine.GUITexture)this.IASi6.GetComponent(typeof(UnityEngine.GUITexture));
-            float num = 200f * Config.WidthRatio;
-            this.i6Ads.pixelInset = new UnityEngine.Rect((6) * Config.WidthRatio, ((UnityEngine.Screen.height * 0.5f) - (num * 0.5f)), num, num);
+            float adSize = 200f * Config.WidthRatio;
+            this.i6Ads.pixelInset = new UnityEngine.Rect((6) * Config.WidthRatio, ((UnityEngine.Screen.height * 0.5f) - (adSize * 0.5f)), adSize, adSize);
             this.IASi6.SetActive(true);
         }
         else {

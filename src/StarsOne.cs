@@ -13,9 +13,9 @@ public class StarsOne : MonoBehaviour {
 
 		myStars = GameObject.Find ("MainStars").GetComponent<StarsMain>();
 		
-		int temp11 = PlayerPrefs.GetInt("star-"+ID.ToString(),0);
+		int taken = PlayerPrefs.GetInt("star-"+ID.ToString(),0);
 		
-		if ( temp11 == 0)
+		if ( taken == 0)
 			{
 				Available = true; 
 			}

@@ -20,15 +20,15 @@ public class ToolAltitude : MonoBehaviour {
     }
 
     void Start() {
-        float num = this.myGui.size_ToolX;
-        float num2 = this.myGui.posXTool + num * 0.5f + this.myGui.pad_8;
-        float num3 = Screen.height - this.myGui.posYTool - num;
-        float num4 = 0.5f * num;
-        this.rectInit = new Rect(num2, num3, num, num);
-        this.vecCenter = new Vector2(this.rectInit.x + num4, this.rectInit.y + num4);
-        this.tailleTexte = Mathf.RoundToInt(num / 7);
-        float num5 = this.tailleTexte * 2.8f;
-        this.rectLabel = new Rect(this.rectInit.x + (num / 2) - (num5 / 2), this.rectInit.y + (num * 0.595f), num5,
+        float size = this.myGui.size_ToolX;
+        float rectLeft = this.myGui.posXTool + size * 0.5f + this.myGui.pad_8;
+        float rectTop = Screen.height - this.myGui.posYTool - size;
+        float halfSize = 0.5f * size;
+        this.rectInit = new Rect(rectLeft, rectTop, size, size);
+        this.vecCenter = new Vector2(this.rectInit.x + halfSize, this.rectInit.y + halfSize);
+        this.tailleTexte = Mathf.RoundToInt(size / 7);
+        float sizedigit = this.tailleTexte * 2.8f;
+        this.rectLabel = new Rect(this.rectInit.x + (size / 2) - (sizedigit / 2), this.rectInit.y + (size * 0.595f), sizedigit,
             this.tailleTexte * 1.1f);
     }
 
@@ -40,27 +40,27 @@ public class ToolAltitude : MonoBehaviour {
             GUI.skin.GetStyle("GameLabelSpeed2").fontSize = this.tailleTexte;
         }
 
-        float num;
+        float altitude;
         if (this.myAircraft.GroundDistance > 0) {
-            num = Mathf.Max(0, Mathf.Round(this.myAircraft.GroundDistance - 1.9f));
-            this.msg = num.ToString();
-            if (num <= 9) {
-                this.msg = "00" + num;
+            altitude = Mathf.Max(0, Mathf.Round(this.myAircraft.GroundDistance - 1.9f));
+            this.msg = altitude.ToString();
+            if (altitude <= 9) {
+                this.msg = "00" + altitude;
             }
-            else if (num <= 99) {
-                this.msg = "0" + num;
+            else if (altitude <= 99) {
+                this.msg = "0" + altitude;
             }
         }
         else {
-            num = 0;
+            altitude = 0;
             this.msg = "GRD";
         }
 
         GUI.DrawTexture(this.rectInit, this.altimeter);
         GUI.Label(this.rectLabel, this.msg, "GameLabelSpeed2");
         Matrix4x4 matrix = GUI.matrix;
-        float num3 = (num * 360) / 100f;
-        GUIUtility.RotateAroundPivot(num3, this.vecCenter);
+        float angle = (altitude * 360) / 100f;
+        GUIUtility.RotateAroundPivot(angle, this.vecCenter);
         GUI.DrawTexture(this.rectInit, this.smallneedletexture, ScaleMode.ScaleToFit);
         GUI.matrix = matrix;
     }

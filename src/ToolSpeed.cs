@@ -26,10 +26,10 @@ public class ToolSpeed : MonoBehaviour {
 		float size = myGui.size_ToolX;
 		float rectLeft = myGui.posXTool-size*1.5f-myGui.pad_8;
 		float rectTop = Screen.height - myGui.posYTool - size;
-		float Mizi = 0.5f*size;
+		float halfSize = 0.5f*size;
 
 		rectInit = new Rect(rectLeft,rectTop,size,size);
-		vecCenter = new Vector2(rectInit.x+Mizi,rectInit.y+Mizi);
+		vecCenter = new Vector2(rectInit.x+halfSize,rectInit.y+halfSize);
 
 		tailleTexte = Mathf.RoundToInt(size/7);
 		float sizedigit = tailleTexte*2;

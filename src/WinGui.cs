@@ -58,10 +58,10 @@ public class WinGui : MonoBehaviour {
 		myWrite.hasFailedExplication = false;
 		myWrite.ecrireMission("Mission  Completed !", 0);
 		
-		int mred = PlayerPrefs.GetInt("mission_"+Config.currentMISSION.Id.ToString(),0);
-		if (Config.winNbStar>mred) {
+		int savedStars = PlayerPrefs.GetInt("mission_"+Config.currentMISSION.Id.ToString(),0);
+		if (Config.winNbStar>savedStars) {
 			PlayerPrefs.SetInt("mission_"+Config.currentMISSION.Id.ToString(),Config.winNbStar);
-			Config.STARS+=(Config.winNbStar-mred);
+			Config.STARS+=(Config.winNbStar-savedStars);
 			PlayerPrefs.SetInt("stars",Config.STARS);
 			PlayerPrefs.Save();
 		}
