@@ -1,4 +1,4 @@
-// The Menu scene as its Unity scene file holds it: consent screen, main menu panels (Menu46), the menu model, ads and click sound.
+// The Menu scene as its Unity scene file holds it: consent screen, main menu panels (Menu), the menu model, ads and click sound.
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -12,7 +12,7 @@ public static class MenuScene
 		cam.tag = "MainCamera";
 		cam.gameObject.AddComponent<AudioListener>();
 
-		// The three helicopters of the garage; RotateYMenu turns the chosen one, Menu46 finds them as "Player" and hides them off the main panel.
+		// The three helicopters of the garage; RotateYMenu turns the chosen one, Menu finds them as "Player" and hides them off the main panel.
 		GameObject player = B.Obj("Player");
 		var turn = player.AddComponent<RotateYMenu>();
 		turn.Car1 = MenuHeli("Heli1", player.transform);
@@ -47,8 +47,8 @@ public static class MenuScene
 		consent.btnOk = B.UIButton("AcceptButton", person.transform, "Accept and continue", consent.continueClick).gameObject;
 		consent.btnNo = B.UIButton("ContinueButton", person.transform, "Continue", consent.continueClick).gameObject;
 
-		// The menu (Menu46), shown once the consent screen is passed; it plays the menu music.
-		var menu = B.Obj<Menu46>("MenuScreen", canvas);
+		// The menu (Menu), shown once the consent screen is passed; it plays the menu music.
+		var menu = B.Obj<Menu>("MenuScreen", canvas);
 		menu.gameObject.SetActive(false);
 		consent.nextScreen = menu.gameObject;
 		B.Audio(menu.gameObject, 120f, true);

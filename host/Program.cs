@@ -120,7 +120,7 @@ public static class Program
 		{
 			Vector3 p = player.transform.position;
 			Console.WriteLine(string.Format(Inv, "player ({0:F1}, {1:F1}, {2:F1})  speed {3:F1} m/s {4:F0} km/h  ground {5:F1} m",
-				p.x, p.y, p.z, heli.SpeedTotal, heli.SpeedTotal * 3.6f, heli.GroundDistance));
+				p.x, p.y, p.z, heli.SpeedTotal, heli.SpeedTotal * Config.SpeedAdjust, heli.GroundDistance));
 		}
 		var texts = UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => Flat(t.text));
 		Print("texts: ", texts.ToList(), " | ");

@@ -17,7 +17,7 @@ public class OneLabel {
 	public string Tag = string.Empty;
 }
 
-public class Menu46 : MonoBehaviour {
+public class Menu : MonoBehaviour {
 
 	public GameObject uiMenu;
 	public GameObject uiOption;

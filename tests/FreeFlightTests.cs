@@ -274,7 +274,7 @@ public class FreeFlightTests : GameTest
 		Engine.Run(1.5f);
 		Axes(1f, 0f, 0f, 1f);
 		Engine.Run(1.5f);
-		float kmh = Heli.SpeedTotal * 3.6f, height = Heli.GroundDistance - 1.9f;
+		float kmh = Heli.SpeedTotal * Config.SpeedAdjust, height = Heli.GroundDistance - 1.9f;
 		Assert.True(kmh > 50f && height > 10f);
 		Assert.Equal(new[] { Mathf.RoundToInt(kmh).ToString(), "0" + Mathf.Round(height), kmh.ToString("F0") + " km/h", height.ToString("F1") + " m" },
 			GUI.FrameTexts.ToArray());
@@ -295,7 +295,7 @@ public class FreeFlightTests : GameTest
 
 		Engine.Run(2f);
 		Assert.Equal("Total Distance : " + Config.DistanceKM.ToString("F1") + " km", Find<Text>("DistanceText").text);
-		Assert.Equal("Max Speed : " + (Config.MaxSpeed * 3.6f).ToString("F0") + " km/h", Find<Text>("MaxSpeedText").text);
+		Assert.Equal("Max Speed : " + (Config.MaxSpeed * Config.SpeedAdjust).ToString("F0") + " km/h", Find<Text>("MaxSpeedText").text);
 		Assert.Equal("Bonus stars found : 0 / 10", Find<Text>("BonusStarsText").text);
 		Assert.StartsWith("REFUEL", Find<Text>("RefuelText").text);
 		Assert.False(Shown("RefuelGoButton"));
@@ -328,9 +328,9 @@ public class FreeFlightTests : GameTest
 
 		PlayerPrefs.SetString("person", "0");
 		Restart("Menu");
-		Menu46 menu = Find<Menu46>("MenuScreen");
+		Menu menu = Find<Menu>("MenuScreen");
 		Assert.Equal("Total Distance : " + Config.DistanceKM.ToString("F1") + " km", menu.KMtext.text);
-		Assert.Equal("Max Speed : " + (max * 3.6f).ToString("F0") + " km/h", menu.Speedtext.text);
+		Assert.Equal("Max Speed : " + (max * Config.SpeedAdjust).ToString("F0") + " km/h", menu.Speedtext.text);
 	}
 
 	// The map button, by mouse and by touch.

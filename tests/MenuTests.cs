@@ -1,4 +1,4 @@
-// Menu scene jobs, driven through Menu46 and Personalisation as the host builds them.
+// Menu scene jobs, driven through Menu and Personalisation as the host builds them.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -23,7 +23,7 @@ public class MenuTests : GameTest
 		Load("Menu");
 	}
 
-	static Menu46 Menu { get { return Find<Menu46>("MenuScreen"); } }
+	static Menu Menu { get { return Find<Menu>("MenuScreen"); } }
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
 	[Fact]
@@ -34,7 +34,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetFloat("maxspeed", 20f);
 		PlayerPrefs.SetInt("findstars", 4);
 		Restart();
-		Menu46 menu = Menu;
+		Menu menu = Menu;
 		Assert.Equal(": 12", menu.StarNbLabel.text);
 		Assert.Equal("Total Distance : 12.3 km", menu.KMtext.text);
 		Assert.Equal("Max Speed : 72 km/h", menu.Speedtext.text);
@@ -115,7 +115,7 @@ public class MenuTests : GameTest
 	{
 		Load("Menu");
 		Config.NOADS = noAds;
-		Menu46 menu = Menu;
+		Menu menu = Menu;
 		menu.onClickLoading();
 		Assert.True(Shown("LoadingPanel") && !Shown("MenuPanel"));
 		if (!noAds)

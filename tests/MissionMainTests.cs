@@ -15,7 +15,7 @@ public class MissionMainTests : GameTest
 		Config.currentMISSION = new OneMission { Id = 1, Type = type, star3 = star3, star2 = star2, opt1 = opt1, opt2 = opt2 };
 		ManageMission manage = Find<ManageMission>("Missions");
 		manage.currentMissionStart = manage.TutorialMission;
-		Config.Step = 1;
+		Config.Step = Config.INMISSION;
 		Config.MissionStep = 2;
 		return manage;
 	}

@@ -21,7 +21,7 @@ public class MissionTaskTests : MissionTest
 	// Keeps the copter 15 m above and 10 m south of a target, frame by frame, while the mission is in play.
 	static void Follow(Transform target, float seconds)
 	{
-		for (int i = 0; i < seconds * 60f && Config.Step == 1; i++)
+		for (int i = 0; i < seconds * 60f && Config.Step == Config.INMISSION; i++)
 			Place(target.position + new Vector3(0f, 15f, -10f), Frame);
 	}
 
@@ -76,7 +76,7 @@ public class MissionTaskTests : MissionTest
 		Start(3);
 		CarAIControlLighto car = Find<FollowCar>("Mission").aiCar.GetComponent<CarAIControlLighto>();
 		float distance = 0f;
-		for (int i = 0; i < 30 * 60 && Config.Step == 1; i++)
+		for (int i = 0; i < 30 * 60 && Config.Step == Config.INMISSION; i++)
 		{
 			distance = Mathf.Floor(Flat(car.transform.position, Player.position)) / 1.5f;
 			Engine.Frame(Frame);
